@@ -1,0 +1,7 @@
+namespace Ixritra.GX.GMS2D
+{
+    public interface IGms2dBlocksAndHorizonsGenerator
+    {
+        void Generate(string outputStringFileName);
+    }
+}
