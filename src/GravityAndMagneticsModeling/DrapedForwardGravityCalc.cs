@@ -58,7 +58,7 @@ namespace Ixritra.GravityAndMagneticsModeling
                     // does not change the total.
                     AddRightPagerToLeft(cpgModelResult, mdl.SubModelResponse());
                 }
-                if (ModelG3D.GetCurrentResponseType() == DataType.DT_GRV)
+                if (ModelG3D.GetCurrentResponseType() == ModelG3D.ResponseType.Gravity)
                 {
                     string gravityInlineFilterFile = ModelG3D.GetGravityInlineFilterFile();
                     if ((!isPartialCalc) && (!String.IsNullOrWhiteSpace(gravityInlineFilterFile)))
@@ -102,7 +102,7 @@ namespace Ixritra.GravityAndMagneticsModeling
                 ModelG3D.LogStats(cpgModelResult, _("Calculated Result:"));
 
                 // Set grid stats, update the error grid and the anomaly maps
-                if (ModelG3D.GetCurrentResponseType() == DataType.DT_GRV)
+                if (ModelG3D.GetCurrentResponseType() == ModelG3D.ResponseType.Gravity)
                 {
                     if (!isPartialCalc)
                     {

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using GeoEngine.Core.GXNet;
 using Ixritra.Desktop.GXNet;
 using System.IO;
+using Ixritra.GravityAndMagneticsModeling.Model;
 
 namespace Ixritra.GravityAndMagneticsModeling
 {

@@ -80,7 +80,7 @@ namespace Ixritra.GravityAndMagneticsModeling
                 CSYS.GtString(_n("nga_e3grid"), string.Format(_n("SURF_{0}"), layerNumber), ref bottomLayer);
             }
 
-            VoxelName = ModelG3D.GetCurrentResponseType() == ModelG3D.ResponseType.MTypeDensity? 
+            VoxelName = ModelG3D.GetCurrentResponseType() == ModelG3D.ResponseType.Gravity? 
                             ModelG3D.LayerDensityVoxelFileName(layerNumber): 
                             ModelG3D.LayerSusceptibilityVoxelFileName(layerNumber);
                                                                 
@@ -184,7 +184,7 @@ namespace Ixritra.GravityAndMagneticsModeling
         {
             layerState = new LayerMemento(TopLayerNumber);
 
-            if (type == ModelG3D.ResponseType.MTypeDensity)
+            if (type == ModelG3D.ResponseType.Gravity)
             {
                 layerState.SaveStateDensityOnly();
             }
@@ -516,7 +516,7 @@ namespace Ixritra.GravityAndMagneticsModeling
 
         public CPG SubModelResponse()
         {
-            if (responseType == ModelG3D.ResponseType.MTypeDensity)
+            if (responseType == ModelG3D.ResponseType.Gravity)
             {
                 return SubModelGravityResponseAtTarget();
             }

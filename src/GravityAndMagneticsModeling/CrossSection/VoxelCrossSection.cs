@@ -27,7 +27,7 @@ namespace Ixritra.GravityAndMagneticsModeling.CrossSection
                 var voxCrossSectionIsInteractive = CSYS.iInteractive();
                 CSYS.SetInteractive(0);
 
-                for (var j = ModelG3D.NLayers(), i = 1; i <= j; i++)
+                for (int j = ModelG3D.NLayers(), i = 1; i <= j; i++)
                 {
                     if (ModelG3D.IsVoxLayer(i))
                     {
