@@ -303,7 +303,7 @@ namespace GeoEngine.Core.GXNet
     /// <summary>
     /// Grid utilities.
     /// </summary>
-    public static class CIMU
+    public static partial class CIMU
     {
         /// <summary>Adds a grid's values to the statistics.</summary>
         public static void GridST(string grid, CST st)
