@@ -31,6 +31,9 @@ namespace GeoEngine.Core.GXNet
         private static readonly Dictionary<string, Func<int>> hostGx = new Dictionary<string, Func<int>>(StringComparer.OrdinalIgnoreCase)
         {
             { "gms3close.gx", HostGx.Gms3Close.Run },
+            { "ngaglayer.gx", HostGx.NgaGlayer.Run },
+            { "geogxnet.dll(Ixritra.GX.VoxUtils.VoxelSection;Run)", HostGx.VoxelSection.Run },
+            { "geogxnet.dll(Ixritra.GX.MathExpressionBuilder.MathExpressionBuilder;RunGrid)", HostGx.MathExpressionBuilder.RunGrid },
         };
 
         /// <summary>

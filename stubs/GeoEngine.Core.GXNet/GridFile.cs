@@ -8,8 +8,9 @@ using System.Text;
 namespace GeoEngine.Core.GXNet
 {
     /// <summary>
-    /// A coordinate system: a name, a length unit with its factor to metres, and an azimuth
-    /// (degrees clockwise from north) for rotated voxels. An empty name is no coordinate system.
+    /// A coordinate system: a name, a length unit with its factor to metres, and an orientation
+    /// for voxels (the real coordinates of the origin of the voxel's own axes and the azimuth of
+    /// its Y axis, degrees clockwise from north). An empty name is no coordinate system.
     /// </summary>
     internal sealed class CoordinateSystem
     {
@@ -17,6 +18,8 @@ namespace GeoEngine.Core.GXNet
         public string Unit = "m";
         public double Factor = 1.0;
         public double Azimuth;
+        public double OriginX;
+        public double OriginY;
 
         public bool IsGeographic
         {

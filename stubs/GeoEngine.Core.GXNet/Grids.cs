@@ -295,6 +295,18 @@ namespace GeoEngine.Core.GXNet
             return Cs.SameAs(other.Cs) ? 1 : 0;
         }
 
+        /// <summary>
+        /// Orientation of a voxel's own axes: the real coordinates of their origin and the azimuth
+        /// of their Y axis (degrees clockwise from north); all 0 for a grid's system.
+        /// </summary>
+        public void GetOrientation(ref double x0, ref double y0, ref double z0, ref double azimuth)
+        {
+            x0 = Cs.OriginX;
+            y0 = Cs.OriginY;
+            z0 = 0.0;
+            azimuth = Cs.Azimuth;
+        }
+
         public void Dispose()
         {
         }

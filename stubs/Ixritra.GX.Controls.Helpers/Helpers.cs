@@ -152,7 +152,7 @@ namespace Ixritra.GX.Controls.Helpers
     /// </summary>
     public static class PathUI
     {
-        /// <summary>A file-open dialog: true and the chosen path on OK.</summary>
+        /// <summary>A file-open dialog in the current (project) directory: true and the chosen path on OK.</summary>
         public static bool bFileOpen(object owner, string title, FileFilters filter, string initialPath, ref string selected)
         {
             using (OpenFileDialog dialog = new OpenFileDialog())
@@ -160,6 +160,7 @@ namespace Ixritra.GX.Controls.Helpers
                 dialog.Title = title;
                 dialog.Filter = Filters.DialogFilter(new[] { filter });
                 dialog.FileName = initialPath ?? string.Empty;
+                dialog.InitialDirectory = Directory.GetCurrentDirectory();
                 if (dialog.ShowDialog(owner as IWin32Window) != DialogResult.OK)
                 {
                     return false;

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GeoEngine.Core.GXNet;
 using Ixritra.GX.Controls.Helpers;
@@ -54,9 +55,42 @@ namespace Ixritra.GX.Controls
     /// <summary>A button with its designer size limits kept apart.</summary>
     public class ButtonControl : Button
     {
+        private static readonly FieldInfo FormResult = typeof(Form).GetField("dialog_result", BindingFlags.Instance | BindingFlags.NonPublic);
+
         public Size RealMaximumSize { get; set; }
 
         public Size RealMinimumSize { get; set; }
+
+        /// <summary>
+        /// Runs the Click handlers while the modal form's DialogResult already holds the button's,
+        /// as Windows Forms on .NET does, so that a handler setting it back to None keeps the
+        /// dialog open; Mono would close the form as soon as DialogResult is set, before them.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            Form form = FindForm();
+            DialogResult result = DialogResult;
+            if (form == null || !form.Modal || result == DialogResult.None || FormResult == null)
+            {
+                base.OnClick(e);
+                return;
+            }
+            DialogResult = DialogResult.None;
+            FormResult.SetValue(form, result);
+            try
+            {
+                base.OnClick(e);
+            }
+            finally
+            {
+                DialogResult = result;
+            }
+            if (form.DialogResult == result)
+            {
+                FormResult.SetValue(form, DialogResult.None);
+                form.DialogResult = result;
+            }
+        }
     }
 
     public class PanelControl : Panel
