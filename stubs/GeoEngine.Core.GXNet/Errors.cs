@@ -60,9 +60,13 @@ namespace GeoEngine.Core.GXNet
             geo = pGeo;
         }
 
-        /// <summary>The native GX context; the stand-in has none.</summary>
+        /// <summary>
+        /// The native GX context for a plug-in's native calls: the stand-in has none, but makes
+        /// sure the native stand-in (stubs/native) can call back into the managed stubs.
+        /// </summary>
         public static IntPtr GetGeoGXHandle()
         {
+            HostNative.NgaGms3d.Register();
             return IntPtr.Zero;
         }
 

@@ -142,6 +142,15 @@ namespace GeoEngine.Core.GXNet
             st.Add(Data);
         }
 
+        /// <summary>A new size, all dummies, keeping the handle (native code reshapes the pagers it is given).</summary>
+        internal void Reallocate(int newRows, int newCols)
+        {
+            rows = newRows;
+            cols = newCols;
+            Data = new double[rows * cols];
+            CPGU.FillValue(this, GridFile.Dummy);
+        }
+
         public void Dispose()
         {
             Handles.Release(handle);

@@ -231,7 +231,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
             iexp.AddGrid(DHnp, _n("DHnp"));
 
             // grid of interest
-            CIMG dmax = CIMG.CreateOutFile(GS_DOUBLE, String.Format(_n("{0}dmax"), DepthGridPrefixes), DHnp);
+            CIMG dmax = CIMG.CreateOutFile(GS_DOUBLE, String.Format(_n("{0}dmax.grd"), DepthGridPrefixes), DHnp);
 
             // Calculate velocity for layer after the last layer
             double velocity = getVelocity(numLayers) / 2.0;
@@ -260,7 +260,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
             // where they are ending up specifying a depth value less than the depth of the grid with max depth.
             int SURF = 0, D3 = 0;
             double Min = 0, Max = 0, Mean = 0, Sdev = 0;
-            CIMU.GridStatExt(String.Format(_n("{0}dmax"), DepthGridPrefixes), 1, ref SURF, ref D3, ref Min, ref Max, ref Mean, ref Sdev);
+            CIMU.GridStatExt(String.Format(_n("{0}dmax.grd"), DepthGridPrefixes), 1, ref SURF, ref D3, ref Min, ref Max, ref Mean, ref Sdev);
             // One unit below the deepest bottom value, so ZBOTTOM lies beneath the whole dmax
             // grid.
             Min--;
