@@ -166,7 +166,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                         for (j = 0; j < iNGrids; j++)
                         {
-                            NUM_PAR(sPar, _n("UNDO_"), j);
+                            NUM_PAR(ref sPar, _n("UNDO_"), j);
                             CSYS.GtString(_n("GMS3CHECK"), sPar, ref sGrd);
                             LSThUndo.AddItem(sPar, sGrd);
                         }
@@ -174,7 +174,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                         for (j = 0; j < iNGrids; )
                         {
-                            NUM_PAR(sPar, _n("UNDO_"), j);
+                            NUM_PAR(ref sPar, _n("UNDO_"), j);
                             LSThUndo.GtItem(0, j, ref sPar);
                             LSThUndo.GtItem(1, j, ref sGrd);
 
@@ -238,7 +238,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                         for (j = 0; j < iNGrids; j++)
                         {
                             LSThUndo.GtItem(1, j, ref sGrd);
-                            NUM_PAR(sPar, _n("UNDO_"), j);
+                            NUM_PAR(ref sPar, _n("UNDO_"), j);
                             CSYS.SetString(_n("GMS3CHECK"), sPar, sGrd);
                         }
 
@@ -375,13 +375,13 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 iSurf = 0;
                 while (iSurf < iNsurf)
                 {
-                    NUM_PAR(sSurfPar, _n("SURF_"), iSurf);
+                    NUM_PAR(ref sSurfPar, _n("SURF_"), iSurf);
                     CSYS.GtString(_n("NGA_E3GRID"), sSurfPar, ref sTemp);
                     LSThGrids.AddItem(sSurfPar, sTemp);
                     LSThSurfs.AddItem(sSurfPar, sTemp);
                     iSurf = iSurf + 1;
                 }
-                NUM_PAR(sLastSurfPar, _n("SURF_"), iNsurf - 1);
+                NUM_PAR(ref sLastSurfPar, _n("SURF_"), iNsurf - 1);
 
                 //
                 //	log errors in model logic
@@ -405,10 +405,10 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                         CSTR.IStrcpy(ref sMissingSurface, sGrd1);
                     }
 
-                    NUM_PAR(sTemp, _n(""), iLayer); 
+                    NUM_PAR(ref sTemp, _n(""), iLayer); 
                     iSuscSrc = CSYS.iGetInt(_n("NGA_3MODEL"), sTemp);
 
-                    NUM_PAR(sTemp, _n("DENSRC_"), iLayer);
+                    NUM_PAR(ref sTemp, _n("DENSRC_"), iLayer);
                     iDenSrc = CSYS.iGetInt(_n("NGA_3MODEL"), sTemp);
 
                     iNumDens = CSYS.iGetInt(_n("NGA_3DDTAB"), _n("NUMDENS"));
@@ -449,7 +449,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                     if (iDenSrc == DEN_LDD)
                     {
-                        NUM_PAR(sPar, _n("DENGRID_"), iLayer);
+                        NUM_PAR(ref sPar, _n("DENGRID_"), iLayer);
                         if (CSYS.iExistString(_n("NGA_E3GRID"), sPar) == 1)
                         {
                             CSYS.GtString(_n("NGA_E3GRID"), sPar, ref sGrd);
@@ -474,7 +474,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     }
                     if (iSuscSrc == SUSC_LSD)
                     {
-                        NUM_PAR(sPar, _n("SUSCGRID_"), iLayer);
+                        NUM_PAR(ref sPar, _n("SUSCGRID_"), iLayer);
                         if (CSYS.iExistString(_n("NGA_E3GRID"), sPar) == 1)
                         {
                             CSYS.GtString(_n("NGA_E3GRID"), sPar, ref sGrd);
@@ -514,7 +514,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     LSThGrids.GtItem(0, j, ref sSurfPar);
                     LSThGrids.GtItem(1, j, ref sGrd1);
                     CSYS.ProgUpdateL(j, iNGrids);
-                    __sTemp = string.Format(_("Checking {0}{1}: {2} "), __sTemp, sSurfPar, sGrd1);
+                    __sTemp = string.Format(_("Checking {0}{1}: {2} "), string.Empty, sSurfPar, sGrd1);
                     LogS(hLogWA);
 
                     i = Gms3ChkImg(sGrd1);
@@ -839,7 +839,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                                 if (-1 == LSThFixed.iFindItem(1, sGrd))
                                 {	//		add undo grids to list model  (if not already there)
-                                    NUM_PAR(sPar, _n("UNDO_"), LSThFixed.iSize());
+                                    NUM_PAR(ref sPar, _n("UNDO_"), LSThFixed.iSize());
                                     LSThFixed.AddItem(sPar, sGrd);
 
                                     BackupGeoFile(sGrd, ref sGrdBackup);
@@ -1059,7 +1059,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
         private void SURF_PAR(int number)
         {
-            NUM_PAR(sSurfPar, _n("SURF_"), number);
+            NUM_PAR(ref sSurfPar, _n("SURF_"), number);
         }
 
         #endregion
