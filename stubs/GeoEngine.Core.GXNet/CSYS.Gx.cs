@@ -31,6 +31,13 @@ namespace GeoEngine.Core.GXNet
         private static readonly Dictionary<string, Func<int>> hostGx = new Dictionary<string, Func<int>>(StringComparer.OrdinalIgnoreCase)
         {
             { "gms3close.gx", HostGx.Gms3Close.Run },
+            { "gms3mcalcf.gx", HostGx.Gms3McalcF.Run },
+            { "gms3vupd.gx", HostGx.Continuation.LevelToDraped },
+            { "gms3vup.gx", HostGx.Continuation.DrapedToDraped },
+            { "magmap1.gx", HostGx.Continuation.InlineFilter },
+            { "gms3regmap.gx", HostGx.Maps.RegisterMap },
+            { "gms3rezone.gx", HostGx.Maps.Rezone },
+            { "gms3erredb.gx", HostGx.Maps.ErrorDatabase },
         };
 
         /// <summary>

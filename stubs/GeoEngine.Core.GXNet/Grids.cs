@@ -27,6 +27,20 @@ namespace GeoEngine.Core.GXNet
             return new CIMG { Grid = template.Grid.EmptyCopy(), file = file, writeable = true };
         }
 
+        /// <summary>
+        /// A new grid of <paramref name="nx"/> columns by <paramref name="ny"/> rows, all dummies,
+        /// origin 0, cell size 1, no coordinate system (set them with SetInfo and SetIPJ).
+        /// </summary>
+        public static CIMG CreateNewFile(int type, int kx, int nx, int ny, string file)
+        {
+            GridFile grid = new GridFile { NX = nx, NY = ny, Values = new double[nx * ny] };
+            for (int i = 0; i < grid.Values.Length; i++)
+            {
+                grid.Values[i] = GridFile.Dummy;
+            }
+            return CreateOutFile(file, grid);
+        }
+
         /// <summary>A new grid file from a grid in memory.</summary>
         internal static CIMG CreateOutFile(string file, GridFile grid)
         {
@@ -67,6 +81,21 @@ namespace GeoEngine.Core.GXNet
             x0 = Grid.X0;
             y0 = Grid.Y0;
             rotation = Grid.Rotation;
+        }
+
+        /// <summary>Sets the cell sizes, origin and rotation (degrees counter-clockwise).</summary>
+        public void SetInfo(double dx, double dy, double x0, double y0, double rotation)
+        {
+            Grid.DX = dx;
+            Grid.DY = dy;
+            Grid.X0 = x0;
+            Grid.Y0 = y0;
+            Grid.Rotation = rotation;
+        }
+
+        public void SetIPJ(CIPJ ipj)
+        {
+            Grid.Cs = ipj.Cs.Clone();
         }
 
         public void Dispose()
@@ -120,6 +149,37 @@ namespace GeoEngine.Core.GXNet
         public int iEType()
         {
             return 5;
+        }
+
+        /// <summary>The value at a row and column.</summary>
+        public double rGet(int row, int col)
+        {
+            return this[row, col];
+        }
+
+        /// <summary>Sets the value at a row and column.</summary>
+        public void SetReal(int row, int col, double value)
+        {
+            this[row, col] = value;
+        }
+
+        /// <summary>
+        /// Changes the size in place; values keep their row and column where both sizes have them,
+        /// new elements are dummies.
+        /// </summary>
+        public void ReAllocate(int newRows, int newCols)
+        {
+            double[] data = new double[newRows * newCols];
+            for (int row = 0; row < newRows; row++)
+            {
+                for (int col = 0; col < newCols; col++)
+                {
+                    data[row * newCols + col] = row < rows && col < cols ? this[row, col] : GridFile.Dummy;
+                }
+            }
+            Data = data;
+            rows = newRows;
+            cols = newCols;
         }
 
         internal double this[int row, int col]

@@ -1343,9 +1343,9 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
             string sInlineFilter = null;
             // A null return means the parameter was never set; it is kept distinct from an empty
             // string.
-            if (CSYS.iExistString(_n("NGA_3CALCF"), parameter) == 1)
+            if (CSYS.iExistString(_n("NGA_E3GRID"), parameter) == 1)
             {
-                CSYS.GtString(_n("NGA_3CALCF"), parameter, ref sInlineFilter);
+                CSYS.GtString(_n("NGA_E3GRID"), parameter, ref sInlineFilter);
             }
 
             return sInlineFilter;
