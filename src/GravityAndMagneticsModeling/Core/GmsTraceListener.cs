@@ -124,6 +124,11 @@ namespace Ixritra.GravityAndMagneticsModeling.Core
             }
         }
 
+        public override void Close()
+        {
+            CloseWriter();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)
