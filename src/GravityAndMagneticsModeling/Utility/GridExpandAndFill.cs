@@ -19,18 +19,18 @@ namespace Ixritra.GravityAndMagneticsModeling.Utility
         public bool preExpanded;
 
         // The GMSEXPFILL parameters, with the defaults of the GmsExpFill dialog.
-        public int RollOffMethod = 2;
-        public int RollDist = -1;
-        public int Mxf = -1;
-        public int Mxp = 0;
-        public int EdgeWidth = 0;
-        public int NPass = 1;
-        public int Annulus = 2;
-        public double ExpansionPercent = 10.0;
-        public double Accuracy = 0.005;
-        public double RollBase = Dummy;
-        public double AmplitudeLimit = 0.0;
-        public double EdgeLimit = 0.0;
+        private int RollOffMethod = 2;
+        private int RollDist = -1;
+        private int Mxf = -1;
+        private int Mxp = 0;
+        private int EdgeWidth = 0;
+        private int NPass = 1;
+        private int Annulus = 2;
+        private double ExpansionPercent = 10.0;
+        private double Accuracy = 0.005;
+        private double RollBase = Dummy;
+        private double AmplitudeLimit = 0.0;
+        private double EdgeLimit = 0.0;
 
         /// <summary>
         /// A new pager holding <paramref name="input"/> centred in margins of EXPANSION_PCT / 2 per
