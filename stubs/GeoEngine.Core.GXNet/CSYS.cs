@@ -168,6 +168,18 @@ namespace GeoEngine.Core.GXNet
         }
 
         /// <summary>
+        /// Removes one key (for the host's GX programs that consume their parameters).
+        /// </summary>
+        internal static void RemoveKey(string group, string key)
+        {
+            Dictionary<string, string> entries = Group(group, false);
+            if (entries != null)
+            {
+                entries.Remove(key ?? string.Empty);
+            }
+        }
+
+        /// <summary>
         /// Removes all keys of a group.
         /// </summary>
         public static void ClearGroup(string group)

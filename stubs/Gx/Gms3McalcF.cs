@@ -11,17 +11,21 @@ namespace HostGx
     /// gms3mcalcf.gx: for the layers NGA_3CALCF/LAYER1..LAYERN, each node's Bouguer slab
     /// 2πG·Δρ·t, summed, written to NGA_E3GRID/PARTIAL on the index grid (NGA_E3GRID/IDX). As
     /// ParkerCalc splits the model, layer i is the contrast Δρ = DEN_i - DEN_(i-1) (with
-    /// NGA_3CALCF/IMAG = 1: SUSC_i - SUSC_(i-1)) from its top surface SURF_(i-1) down to
-    /// NGA_3MODEL/ZBOTTOM, so t = SURF_(i-1) - ZBOTTOM; heights in the index grid's unit.
-    /// G = 6.674e-3 gives mGal for g/cm³ and m. A dummy surface node gives a dummy.
+    /// NGA_3CALCF/IMAG = 1 the layers' DEN_i hold susceptibilities, as VoxLayerCalc and
+    /// LayerMemento treat them) from its top surface SURF_(i-1) down to NGA_3MODEL/ZBOTTOM, so
+    /// t = SURF_(i-1) - ZBOTTOM; heights in the index grid's unit. G = 6.674e-3 gives mGal for
+    /// g/cm³ and m. A dummy surface node gives a dummy. LAYER1 and LAYERN are a one-run request:
+    /// the GX clears them after reading.
     /// </summary>
     internal static class Gms3McalcF
     {
         public static int Run()
         {
-            string property = CSYS.iGetInt("NGA_3CALCF", "IMAG") == 1 ? "SUSC_" : "DEN_";
+            string property = CSYS.iGetInt("NGA_3CALCF", "IMAG") == 1 ? "susceptibility" : "density";
             int first = CSYS.iGetInt("NGA_3CALCF", "LAYER1");
             int last = CSYS.iGetInt("NGA_3CALCF", "LAYERN");
+            CSYS.RemoveKey("NGA_3CALCF", "LAYER1");
+            CSYS.RemoveKey("NGA_3CALCF", "LAYERN");
             double zBottom = CSYS.rGetReal("NGA_3MODEL", "ZBOTTOM");
             string partial = string.Empty;
             CSYS.GtString("NGA_E3GRID", "PARTIAL", ref partial);
@@ -38,7 +42,7 @@ namespace HostGx
             }
             for (int layer = first; layer <= last; layer++)
             {
-                double contrast = CSYS.rGetReal("NGA_3MODEL", property + layer) - CSYS.rGetReal("NGA_3MODEL", property + (layer - 1));
+                double contrast = CSYS.rGetReal("NGA_3MODEL", "DEN_" + layer) - CSYS.rGetReal("NGA_3MODEL", "DEN_" + (layer - 1));
                 double[] top = GridFile.Read(Parameter("NGA_E3GRID", "SURF_" + (layer - 1))).Values;
                 for (int i = 0; i < result.Values.Length; i++)
                 {
@@ -49,7 +53,7 @@ namespace HostGx
             }
             result.Write(partial);
             GxLog.Append("NGA_3MCALCF", "NGA_3MCALCF", string.Format(CultureInfo.InvariantCulture,
-                "gms3mcalcf.gx: layers {0} to {1} ({2}) written to {3}", first, last, property.TrimEnd('_'), partial));
+                "gms3mcalcf.gx: layers {0} to {1} ({2}) written to {3}", first, last, property, partial));
             return 0;
         }
 

@@ -20,7 +20,7 @@ namespace Gmsgxnet.Tests
 
         /// <summary>
         /// A 21 x 21 model, cells of 100 m: SURF_0 at 100 m with a 10 m high plateau over the
-        /// middle 15 x 15 nodes, SURF_1 flat, ZBOTTOM -1000; DEN 0, 2.0, 2.67 (SUSC 0, 0.01, 0.02).
+        /// middle 15 x 15 nodes, SURF_1 flat, ZBOTTOM -1000; DEN 0, 2.0, 2.67.
         /// </summary>
         private static void Model(double surf1)
         {
@@ -35,7 +35,6 @@ namespace Gmsgxnet.Tests
             for (int i = 0; i <= 2; i++)
             {
                 CSYS.SetReal("NGA_3MODEL", "DEN_" + i, new[] { 0, 2.0, 2.67 }[i]);
-                CSYS.SetReal("NGA_3MODEL", "SUSC_" + i, 0.01 * i);
             }
             CSYS.SetString("NGA_E3GRID", "IDX", ".\\idx.grd");
             CSYS.SetString("NGA_E3GRID", "SURF_0", ".\\s0.grd");
@@ -107,6 +106,8 @@ namespace Gmsgxnet.Tests
         {
             Model(-200);
             CSYS.SetInt("NGA_3CALCF", "IMAG", 1);
+            CSYS.SetReal("NGA_3MODEL", "DEN_1", 0.01);
+            CSYS.SetReal("NGA_3MODEL", "DEN_2", 0.02);
             CSYS.SetString("NGA_E3GRID", "MCALC", ".\\mcalc.grd");
 
             Assert.Equal(0, Run("MagForwardCalc;Run"));
