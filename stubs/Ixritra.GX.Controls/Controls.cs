@@ -28,8 +28,10 @@ namespace Ixritra.GX.Controls
         ChoseToOverwrite
     }
 
+    /// <summary>The browse dialog: Open (the default) or a save dialog.</summary>
     public enum FileOpenSaveEnum
     {
+        Open,
         Save,
         True
     }
@@ -298,10 +300,14 @@ namespace Ixritra.GX.Controls
             browse.Width = 30;
             browse.Click += Browse;
             Controls.Add(browse);
-            textBox.TextChanged += (sender, e) => OnFileTextChanged(e);
+            textBox.TextChanged += (sender, e) =>
+            {
+                OnFileTextChanged(e);
+                OnTextChanged(e);
+            };
         }
 
-        /// <summary>Fires when the path changes.</summary>
+        /// <summary>Fires when the path changes, as TextChanged does.</summary>
         public event EventHandler FileTextChanged;
 
         public FileMustExistEnum FileMustExist { get; set; }
@@ -386,7 +392,7 @@ namespace Ixritra.GX.Controls
 
         private void Browse(object sender, EventArgs e)
         {
-            using (FileDialog dialog = FileOpenSave == FileOpenSaveEnum.Save ? (FileDialog)new SaveFileDialog() : new OpenFileDialog { Multiselect = MultipleFiles })
+            using (FileDialog dialog = FileOpenSave != FileOpenSaveEnum.Open ? (FileDialog)new SaveFileDialog() : new OpenFileDialog { Multiselect = MultipleFiles })
             {
                 dialog.Title = BrowseQuery;
                 dialog.Filter = Helpers.Filters.DialogFilter(Filters);
@@ -490,8 +496,9 @@ namespace Ixritra.GX.Controls
     {
         public DragDropListBoxSelectionSpecifierControl()
         {
-            Button add = new Button { Text = ">", Dock = DockStyle.Top };
-            Button remove = new Button { Text = "<", Dock = DockStyle.Top };
+            // Placed, not docked: docked buttons give an auto-sized control no size.
+            Button add = new Button { Text = ">", Bounds = new Rectangle(0, 0, 75, 23) };
+            Button remove = new Button { Text = "<", Bounds = new Rectangle(0, 27, 75, 23) };
             add.Click += (sender, e) =>
             {
                 if (InputListBox != null && OutputListBox != null)
