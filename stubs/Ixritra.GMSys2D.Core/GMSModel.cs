@@ -31,8 +31,8 @@ namespace Ixritra.GMSys2D.Core
         string Name { get; }
 
         /// <summary>
-        /// The horizon in map coordinates of <paramref name="cs"/>; its (distance, elevation)
-        /// vertices are added to <paramref name="profilePoints"/>. <paramref name="options"/> is unused.
+        /// The horizon in map coordinates of <paramref name="cs"/>; the stand-in does not use
+        /// <paramref name="profilePoints"/> or <paramref name="options"/>.
         /// </summary>
         IList<Point3D> GetAsPointList(List<Point2D> profilePoints, object options, ICoordinateSystem cs);
     }
@@ -242,7 +242,6 @@ namespace Ixritra.GMSys2D.Core
             public IList<Point3D> GetAsPointList(List<Point2D> profilePoints, object options, ICoordinateSystem cs)
             {
                 GridCoordinateSystem.CheckConvertible(model.coordSys, cs);
-                profilePoints.AddRange(Vertices);
                 return model.ToMap(Vertices, 0.0);
             }
 
