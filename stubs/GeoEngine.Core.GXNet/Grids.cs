@@ -27,6 +27,16 @@ namespace GeoEngine.Core.GXNet
             return new CIMG { Grid = template.Grid.EmptyCopy(), file = file, writeable = true };
         }
 
+        /// <summary>
+        /// Stand-in member (the SDK sets a new grid's geometry in separate calls): a new grid of
+        /// the given geometry, all dummies, with no coordinate system.
+        /// </summary>
+        public static CIMG CreateNewFile(int type, string file, int nx, int ny, double x0, double y0, double dx, double dy, double rotation)
+        {
+            GridFile geometry = new GridFile { NX = nx, NY = ny, X0 = x0, Y0 = y0, DX = dx, DY = dy, Rotation = rotation };
+            return CreateOutFile(type, file, new CIMG { Grid = geometry });
+        }
+
         /// <summary>A new grid file from a grid in memory.</summary>
         internal static CIMG CreateOutFile(string file, GridFile grid)
         {
@@ -126,6 +136,12 @@ namespace GeoEngine.Core.GXNet
         {
             get { return Data[row * cols + col]; }
             set { Data[row * cols + col] = value; }
+        }
+
+        /// <summary>Stand-in member: sets one element (row from Y0, column from X0).</summary>
+        public void SetValue(int row, int col, double value)
+        {
+            this[row, col] = value;
         }
 
         /// <summary>Minimum and maximum of the values that are not dummies.</summary>
