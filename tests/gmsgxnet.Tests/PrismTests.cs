@@ -83,6 +83,26 @@ namespace Gmsgxnet.Tests
             Assert.Equal(t[0], t[8], 6);
         }
 
+        [Fact]
+        public void MBoxFarFromThePrismIsTheDipole()
+        {
+            Set(MBox, 1, 1, 0, 0, 1, 0, 1450, 1550, 750, 850, -350, -250);
+            CSYS.SetReal(MBox, "SUSCEPTIBILITY_DOUBLE", 0.01);
+            CSYS.SetReal(MBox, "REGIONAL_FIELD_INCLINATION_DOUBLE", 60);
+            CSYS.SetReal(MBox, "REGIONAL_FIELD_DECLINATION_DOUBLE", 30);
+            CSYS.SetReal(MBox, "REGIONAL_FIELD_STRENGTH_DOUBLE", 50000);
+
+            Assert.Equal(0, Run("Blakely.MBox;Run"));
+
+            // Dipole kFV/4π along f (east, north, up), seen from (0, 0, 0): (3 (f·r̂)² − 1) / r³.
+            double i = Math.PI / 3, d = Math.PI / 6;
+            double[] f = { Math.Cos(i) * Math.Sin(d), Math.Cos(i) * Math.Cos(d), -Math.Sin(i) };
+            double r = Math.Sqrt(1500 * 1500 + 800 * 800 + 300 * 300);
+            double fr = (-1500 * f[0] - 800 * f[1] + 300 * f[2]) / r;
+            double dipole = 0.01 * 50000 * 1e6 / (4 * Math.PI) * (3 * fr * fr - 1) / (r * r * r);
+            Assert.Equal(1.0, ReadGrid("out.grd")[0] / dipole, 3);
+        }
+
         [Theory]
         [InlineData("GBox", -50.0)]
         [InlineData("MBox", -150.0)]

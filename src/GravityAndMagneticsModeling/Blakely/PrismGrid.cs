@@ -147,8 +147,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Blakely
 
         /// <summary>
         /// ln(a + r) for r = √(a² + rest²), written as ln(rest² / (r − a)) when a &lt; 0 so that no
-        /// precision is lost. On the line rest = 0 it stays finite: there the term appears once at
-        /// each end of an edge and the two cancel.
+        /// precision is lost. On the line rest = 0 (a point straight above a vertical edge) ln(rest²)
+        /// is held at ln(1e-300): it enters at both ends of that edge with opposite signs and cancels.
         /// </summary>
         public static double LogPlus(double a, double r, double rest2)
         {
