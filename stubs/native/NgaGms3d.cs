@@ -92,7 +92,7 @@ namespace HostNative
                     }
                 }
 
-                grid.Reallocate(outRows, outCols);
+                grid.ReAllocate(outRows, outCols);
                 Array.Copy(result, grid.Data, result.Length);
                 return 0;
             }

@@ -26,7 +26,9 @@ namespace Gmsgxnet.Tests
                     Form shown = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
                     if (next < steps.Length && shown != null && shown.Name == steps[next].Item1)
                     {
-                        steps[next++].Item2(shown);
+                        // Posted, so that the timer can tick again while the step opens a dialog.
+                        Action<Form> step = steps[next++].Item2;
+                        shown.BeginInvoke((Action)(() => step(shown)));
                     }
                 };
                 timer.Start();
@@ -69,6 +71,48 @@ namespace Gmsgxnet.Tests
 
             Assert.Equal(0, result);
             Assert.DoesNotContain("GMSEXPFILL", CSYS.GroupNames());
+        }
+
+        [Theory]
+        [InlineData(0.0, 0.0, false)]
+        [InlineData(100.0, 100.0, false)]
+        [InlineData(100.0, 105.0, true)]
+        public void ContinuesTheInputFromTheStartingElevationToTheTarget(double start, double target, bool upward)
+        {
+            double[] input = Enumerable.Range(0, 256).Select(i => 1e6 / Math.Pow(Math.Pow((i % 16 - 7.5) * 10, 2) + Math.Pow((i / 16 - 7.5) * 10, 2) + 1e4, 1.5)).ToArray();
+            WriteGrid("in.grd", 16, 16, 0, 0, 10, input);
+            WriteFlatGrid("target.grd", 16, 16, 10, target);
+            CSYS.SetString("TAYLORL2D", "INPUT_STRING", ".\\in.grd");
+            CSYS.SetString("TAYLORL2D", "TARGET_STRING", ".\\target.grd");
+            CSYS.SetString("TAYLORL2D", "OUTPUT_STRING", ".\\out.grd");
+            CSYS.SetReal("TAYLORL2D", "ELEVATION_REAL", start);
+            CSYS.SetInt("TAYLORL2D", "TERMS_INT", 3);
+
+            Assert.Equal(0, Run("TaylorLevel2Draped;Run"));
+
+            double[] output = ReadGrid("out.grd");
+            Assert.Equal(input.Length, output.Length);
+            if (!upward)
+            {
+                Assert.All(Enumerable.Range(0, input.Length), i => Assert.Equal(input[i], output[i], 9));
+            }
+            else
+            {
+                Assert.InRange(output.Max(), 0.5 * input.Max(), 0.99 * input.Max());
+            }
+        }
+
+        [Fact]
+        public void ExpFillButtonCopiesTheDialogValuesToTheTaylorGroup()
+        {
+            Assert.Equal(0, RunInteractive("TaylorLevel2Draped;Run",
+                On("TaylorLevel2Draped", f => Press(f, "ExpFill")),
+                On("GmsExpFill", f => { Type(f, "ExpansionPercentage", "30"); Press(f, "m_btnOK"); }),
+                On("TaylorLevel2Draped", f => Press(f, "m_btnCancel"))));
+
+            Assert.Equal(30.0, CSYS.rGetReal("TaylorL2D_EXPFILL", "EXPANSION_PCT"));
+            Assert.Equal(0.005, CSYS.rGetReal("TaylorL2D_EXPFILL", "ACCURACY"));
+            Assert.False(System.IO.File.Exists("TaylorLevel2Draped.log"));
         }
     }
 }

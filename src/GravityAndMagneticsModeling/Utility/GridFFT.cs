@@ -1,7 +1,6 @@
 using System;
 using System.Numerics;
 using GeoEngine.Core.GXNet;
-using GMS3DTaylor;
 using MathNet.Numerics.IntegralTransforms;
 
 namespace Ixritra.GravityAndMagneticsModeling.Utility
@@ -13,16 +12,14 @@ namespace Ixritra.GravityAndMagneticsModeling.Utility
     {
         /// <summary>
         /// Forward 2-D transform of an expanded, filled pager, in the layout the native Taylor
-        /// routine reads: the pager is replaced by one of NY rows by 2·NX columns holding F[r, c]
+        /// routine reads: the pager is reshaped in place to NY rows by 2·NX columns holding F[r, c]
         /// as (real, imaginary) in columns 2c and 2c + 1, unscaled (e^-i, rows then columns).
-        /// The old pager is disposed.
         /// </summary>
-        /// <param name="pg">The pager; replaced by its spectrum.</param>
+        /// <param name="pg">The pager; its values become their spectrum.</param>
         public static void ForwardPager(ref CPG pg)
         {
-            double[,] values = PaperII.daaCPGToArray(pg);
-            int rows = values.GetLength(0);
-            int cols = values.GetLength(1);
+            int rows = pg.iNRows();
+            int cols = pg.iNCols();
 
             Complex[,] spectrum = new Complex[rows, cols];
             Complex[] line = new Complex[cols];
@@ -30,7 +27,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Utility
             {
                 for (int c = 0; c < cols; c++)
                 {
-                    line[c] = new Complex(values[r, c], 0.0);
+                    line[c] = new Complex(pg.rGet(r, c), 0.0);
                 }
                 Fourier.Forward(line, FourierOptions.Matlab);
                 for (int c = 0; c < cols; c++)
@@ -52,18 +49,15 @@ namespace Ixritra.GravityAndMagneticsModeling.Utility
                 }
             }
 
-            double[,] packed = new double[rows, 2 * cols];
+            pg.ReAllocate(rows, 2 * cols);
             for (int r = 0; r < rows; r++)
             {
                 for (int c = 0; c < cols; c++)
                 {
-                    packed[r, 2 * c] = spectrum[r, c].Real;
-                    packed[r, 2 * c + 1] = spectrum[r, c].Imaginary;
+                    pg.SetReal(r, 2 * c, spectrum[r, c].Real);
+                    pg.SetReal(r, 2 * c + 1, spectrum[r, c].Imaginary);
                 }
             }
-            CPG transformed = PaperII.oPGArrayToCPG(ref packed);
-            pg.Dispose();
-            pg = transformed;
         }
     }
 }
