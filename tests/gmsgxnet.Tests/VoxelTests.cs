@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,8 +11,8 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J9, J10, J15: a voxel checked against the model and chosen for a layer, and voxel layers cut
-    /// out of the model's cross-section.
+    /// J1, J9, J10, J15: a voxel layer in the forward calculation, a voxel checked against the
+    /// model and chosen for a layer, and voxel layers cut out of the model's cross-section.
     /// </summary>
     public class VoxelTests : GxTest
     {
@@ -29,6 +30,8 @@ namespace Gmsgxnet.Tests
         {
             CSYS.SetString("NGA_3MODEL", "NAME", ".\\m.g3d");
             CSYS.SetInt("NGA_3MODEL", "NLAYERS", 2);
+            CSYS.SetInt("NGA_3MODEL", "NX", 4);
+            CSYS.SetInt("NGA_3MODEL", "NY", 3);
             CSYS.SetReal("NGA_3MODEL", "ZBOTTOM", -400);
             CSYS.SetString("NGA_E3GRID", "IDX", ".\\idx.grd");
             CSYS.SetString("NGA_E3GRID", "SURF_0", ".\\top.grd");
@@ -190,6 +193,34 @@ namespace Gmsgxnet.Tests
 
             Assert.Equal("good.ixritra_voxel", Get("GMS3D_IMPORT_VOXEL", "VOXEL"));
             Assert.Equal(1, CSYS.iGetInt("GMS3D_IMPORT_VOXEL", "USER_PRESSED_OK"));
+        }
+
+        [Theory]
+        [InlineData(0, "ForwardCalc;Run", "DEN", "gcalc.grd", 1.0)]
+        [InlineData(1, "MagForwardCalc;Run", "SUSC", "mcalc.grd", 0.01)]
+        public void AVoxelLayerAddsItsColumnsToTheLayeredModel(int imag, string job, string source, string output, double unit)
+        {
+            OpenModel();
+            CSYS.SetInt("NGA_3CALCF", "IMAG", imag);
+            CSYS.SetString("NGA_E3GRID", "MCALC", ".\\mcalc.grd");
+            CSYS.SetReal("NGA_3MODEL", "DEN_0", 0);
+            CSYS.SetReal("NGA_3MODEL", "DEN_1", 2 * unit);
+            CSYS.SetReal("NGA_3MODEL", "DEN_2", 2.67 * unit);
+            CSYS.SetInt("NGA_3MODEL", source + "SRC_1", 4);
+            CSYS.SetInt("NGA_3MODEL", source + "SRC_2", 1);
+            CSYS.SetString("NGA_VOXEL", source + "VOXEL_1", ".\\v.ixritra_voxel");
+            File.WriteAllText("v.ixritra_voxel", string.Join("\n", Voxel.Replace("2.5 2.5 2.5 2.5", "2.5 2.5 2.5 3.1").Split('\n').Select(line => line.Length == 0 || !char.IsDigit(line[0]) ? line
+                : string.Join(" ", line.Split(' ').Select(v => (double.Parse(v, CultureInfo.InvariantCulture) * unit).ToString("R", CultureInfo.InvariantCulture))))));
+
+            Assert.Equal(0, Run(job));
+
+            // Layer 1 is the voxel's four 50 m cells of each column, layer 2 the 200 m slab below.
+            double k = 2 * Math.PI * 6.674e-3 * unit;
+            double[] calc = ReadGrid(output);
+            Assert.Equal(k * (50 * (2.6 + 2.7 + 2.5 + 2.4) + 2.67 * 200), calc[0], 9);
+            Assert.Equal(k * (50 * (2.6 + 2.7 + 3.1 + 2.4) + 2.67 * 200), calc[11], 9);
+            Assert.Equal(2 * unit, CSYS.rGetReal("NGA_3MODEL", "DEN_1"));
+            Assert.Equal(4, CSYS.iGetInt("NGA_3MODEL", source + "SRC_1"));
         }
 
         [Fact]

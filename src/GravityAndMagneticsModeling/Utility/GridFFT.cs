@@ -1,5 +1,7 @@
 using System;
+using System.Numerics;
 using GeoEngine.Core.GXNet;
+using MathNet.Numerics.IntegralTransforms;
 
 namespace Ixritra.GravityAndMagneticsModeling.Utility
 {
@@ -8,9 +10,54 @@ namespace Ixritra.GravityAndMagneticsModeling.Utility
     /// </summary>
     public static class GridFFT
     {
+        /// <summary>
+        /// Forward 2-D transform of an expanded, filled pager, in the layout the native Taylor
+        /// routine reads: the pager is reshaped in place to NY rows by 2·NX columns holding F[r, c]
+        /// as (real, imaginary) in columns 2c and 2c + 1, unscaled (e^-i, rows then columns).
+        /// </summary>
+        /// <param name="pg">The pager; its values become their spectrum.</param>
         public static void ForwardPager(ref CPG pg)
         {
-            throw new NotImplementedException("Taylor level-to-draped continuation");
+            int rows = pg.iNRows();
+            int cols = pg.iNCols();
+
+            Complex[,] spectrum = new Complex[rows, cols];
+            Complex[] line = new Complex[cols];
+            for (int r = 0; r < rows; r++)
+            {
+                for (int c = 0; c < cols; c++)
+                {
+                    line[c] = new Complex(pg.rGet(r, c), 0.0);
+                }
+                Fourier.Forward(line, FourierOptions.Matlab);
+                for (int c = 0; c < cols; c++)
+                {
+                    spectrum[r, c] = line[c];
+                }
+            }
+            line = new Complex[rows];
+            for (int c = 0; c < cols; c++)
+            {
+                for (int r = 0; r < rows; r++)
+                {
+                    line[r] = spectrum[r, c];
+                }
+                Fourier.Forward(line, FourierOptions.Matlab);
+                for (int r = 0; r < rows; r++)
+                {
+                    spectrum[r, c] = line[r];
+                }
+            }
+
+            pg.ReAllocate(rows, 2 * cols);
+            for (int r = 0; r < rows; r++)
+            {
+                for (int c = 0; c < cols; c++)
+                {
+                    pg.SetReal(r, 2 * c, spectrum[r, c].Real);
+                    pg.SetReal(r, 2 * c + 1, spectrum[r, c].Imaginary);
+                }
+            }
         }
     }
 }
