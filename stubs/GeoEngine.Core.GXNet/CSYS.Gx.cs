@@ -38,6 +38,9 @@ namespace GeoEngine.Core.GXNet
             { "gms3regmap.gx", HostGx.Maps.RegisterMap },
             { "gms3rezone.gx", HostGx.Maps.Rezone },
             { "gms3erredb.gx", HostGx.Maps.ErrorDatabase },
+            { "ngaglayer.gx", HostGx.NgaGlayer.Run },
+            { "geogxnet.dll(Ixritra.GX.VoxUtils.VoxelSection;Run)", HostGx.VoxelSection.Run },
+            { "geogxnet.dll(Ixritra.GX.MathExpressionBuilder.MathExpressionBuilder;RunGrid)", HostGx.MathExpressionBuilder.RunGrid },
         };
 
         /// <summary>
