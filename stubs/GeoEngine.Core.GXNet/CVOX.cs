@@ -259,21 +259,7 @@ namespace GeoEngine.Core.GXNet
                 throw new CERROR(string.Format("Voxel file \"{0}\" does not exist.", name));
             }
             VoxelFile voxel = new VoxelFile();
-            List<double> values = new List<double>();
-            foreach (string raw in File.ReadAllLines(path))
-            {
-                string[] tokens = raw.Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries);
-                if (tokens.Length == 0 || tokens[0].StartsWith("#"))
-                {
-                    continue;
-                }
-                if (char.IsLetter(tokens[0][0]))
-                {
-                    voxel.SetHeader(tokens, name);
-                    continue;
-                }
-                values.AddRange(tokens.Select(GridFile.ParseNumber));
-            }
+            List<double> values = GridFile.ReadHeaderAndValues(path, tokens => voxel.SetHeader(tokens, name));
             if (voxel.NX <= 0 || voxel.NY <= 0 || voxel.NZ <= 0 || values.Count != voxel.NX * voxel.NY * voxel.NZ)
             {
                 throw new CERROR(string.Format("Voxel file \"{0}\": expected {1} x {2} x {3} values, found {4}.", name, voxel.NX, voxel.NY, voxel.NZ, values.Count));

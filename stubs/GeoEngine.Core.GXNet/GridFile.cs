@@ -115,6 +115,21 @@ namespace GeoEngine.Core.GXNet
                 throw new CERROR(string.Format("Grid file \"{0}\" does not exist.", name));
             }
             GridFile grid = new GridFile();
+            List<double> values = ReadHeaderAndValues(path, tokens => grid.SetHeader(tokens, name));
+            if (grid.NX <= 0 || grid.NY <= 0 || values.Count != grid.NX * grid.NY)
+            {
+                throw new CERROR(string.Format("Grid file \"{0}\": expected {1} x {2} values, found {3}.", name, grid.NX, grid.NY, values.Count));
+            }
+            grid.Values = values.ToArray();
+            return grid;
+        }
+
+        /// <summary>
+        /// Reads a plain-text grid or voxel file: lines starting with a letter go to
+        /// <paramref name="header"/> as tokens, the other lines are values; "#" starts a comment.
+        /// </summary>
+        internal static List<double> ReadHeaderAndValues(string path, Action<string[]> header)
+        {
             List<double> values = new List<double>();
             foreach (string raw in File.ReadAllLines(path))
             {
@@ -125,7 +140,7 @@ namespace GeoEngine.Core.GXNet
                 }
                 if (char.IsLetter(tokens[0][0]))
                 {
-                    grid.SetHeader(tokens, name);
+                    header(tokens);
                     continue;
                 }
                 foreach (string token in tokens)
@@ -133,12 +148,7 @@ namespace GeoEngine.Core.GXNet
                     values.Add(ParseNumber(token));
                 }
             }
-            if (grid.NX <= 0 || grid.NY <= 0 || values.Count != grid.NX * grid.NY)
-            {
-                throw new CERROR(string.Format("Grid file \"{0}\": expected {1} x {2} values, found {3}.", name, grid.NX, grid.NY, values.Count));
-            }
-            grid.Values = values.ToArray();
-            return grid;
+            return values;
         }
 
         private void SetHeader(string[] tokens, string name)
