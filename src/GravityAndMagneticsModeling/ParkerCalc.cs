@@ -69,8 +69,8 @@ namespace Ixritra.GravityAndMagneticsModeling
         /// </summary>
         public void GetControlValues()
         {
-            // Each value read here overwrites the field's default name only if the setting
-            // supplies one.
+            // Each value read here replaces the field's default name; an unset setting reads as
+            // an empty name.
             CSYS.GtString(TranslateClass._n("NGA_E3GRID"), TranslateClass._n("GCALC"), ref CalcGridFilename);
 
             CSYS.GtString(TranslateClass._n("NGA_E3GRID"), TranslateClass._n("GERR"), ref MisfitGridFilename);

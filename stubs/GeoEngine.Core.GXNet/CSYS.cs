@@ -69,15 +69,11 @@ namespace GeoEngine.Core.GXNet
         }
 
         /// <summary>
-        /// Reads a parameter as text; leaves <paramref name="value"/> unchanged if it is not set.
+        /// Reads a parameter as text; the string dummy (an empty string) if it is not set.
         /// </summary>
         public static void GtString(string group, string key, ref string value)
         {
-            string stored = Get(group, key);
-            if (stored != null)
-            {
-                value = stored;
-            }
+            value = Get(group, key) ?? string.Empty;
         }
 
         /// <summary>

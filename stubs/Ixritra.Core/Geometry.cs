@@ -107,6 +107,12 @@ namespace Ixritra.Core
             max = new[] { maxX, maxY, maxZ };
         }
 
+        /// <summary>The same box moved by (dx, dy).</summary>
+        internal Volume Shifted(double dx, double dy)
+        {
+            return new Volume(min[0] + dx, min[1] + dy, min[2], max[0] + dx, max[1] + dy, max[2]);
+        }
+
         /// <summary>
         /// The part of a closed ring inside the box (Sutherland-Hodgman against each face); empty
         /// when the ring lies outside.

@@ -168,9 +168,13 @@ namespace Ixritra.GMSys2D.Core
 
         public double Azimuth { get; private set; }
 
+        /// <summary>
+        /// The block's ring at the cross-profile offset, clipped to a box given in model units
+        /// about the profile's origin; in map coordinates.
+        /// </summary>
         public Point3DPolylineList GetPolygonsOfBlock(IGMSBlock block, double yOffset, Volume clip)
         {
-            return GetPolygonsOfBlock(block, yOffset, clip, null, null, ModelType.AllModels);
+            return GetPolygonsOfBlock(block, yOffset, clip.Shifted(ProfileOrigin.X, ProfileOrigin.Y), null, null, ModelType.AllModels);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@
 // the controls and carries the GX handle, help key and error provider.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using GeoEngine.Core.GXNet;
 using Ixritra.GX.Controls.Helpers;
@@ -46,9 +47,20 @@ namespace Ixritra.GX.Controls
         /// <summary>Loads every INI group's stored values, or defaults, into the controls.</summary>
         protected virtual void InitializeForm()
         {
-            foreach (INI ini in inis)
+            // Paths are committed once every group is loaded, so that a later group bound to the
+            // same controls does not overwrite what the path's handlers set.
+            List<FileEditControl> files = Descendants(this).OfType<FileEditControl>().ToList();
+            files.ForEach(f => f.Held = true);
+            try
             {
-                ini.RefreshControls();
+                foreach (INI ini in inis)
+                {
+                    ini.RefreshControls();
+                }
+            }
+            finally
+            {
+                files.ForEach(f => f.Held = false);
             }
         }
 

@@ -51,6 +51,12 @@ namespace Ixritra.GX.Controls
     /// <summary>A label; BuddyControl is the control it describes.</summary>
     public class LabelControl : Label
     {
+        /// <summary>A label that sizes itself to its text.</summary>
+        public LabelControl()
+        {
+            AutoSize = true;
+        }
+
         public Control BuddyControl { get; set; }
     }
 
@@ -334,15 +340,56 @@ namespace Ixritra.GX.Controls
             browse.Width = 30;
             browse.Click += Browse;
             Controls.Add(browse);
+            textBox.KeyDown += (sender, e) => typing = true;
             textBox.TextChanged += (sender, e) =>
             {
-                OnFileTextChanged(e);
-                OnTextChanged(e);
+                if (!held && !typing)
+                {
+                    Commit();
+                }
+            };
+            textBox.Leave += (sender, e) =>
+            {
+                typing = false;
+                Commit();
             };
         }
 
-        /// <summary>Fires when the path changes, as TextChanged does.</summary>
+        private string committed = string.Empty;
+
+        private bool held;
+
+        private bool typing;
+
+        /// <summary>
+        /// Fires, before TextChanged, when a changed path is committed: set from code, the store or
+        /// browse, or typed and the box left.
+        /// </summary>
         public event EventHandler FileTextChanged;
+
+        /// <summary>While true, a path set from code waits; false commits what changed meanwhile.</summary>
+        internal bool Held
+        {
+            get { return held; }
+            set
+            {
+                held = value;
+                if (!held)
+                {
+                    Commit();
+                }
+            }
+        }
+
+        private void Commit()
+        {
+            if (textBox.Text != committed)
+            {
+                committed = textBox.Text;
+                OnFileTextChanged(EventArgs.Empty);
+                OnTextChanged(EventArgs.Empty);
+            }
+        }
 
         public FileMustExistEnum FileMustExist { get; set; }
 

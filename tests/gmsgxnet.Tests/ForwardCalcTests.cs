@@ -109,10 +109,13 @@ namespace Gmsgxnet.Tests
             CSYS.SetReal("NGA_3MODEL", "DEN_1", 0.01);
             CSYS.SetReal("NGA_3MODEL", "DEN_2", 0.02);
             CSYS.SetString("NGA_E3GRID", "MCALC", ".\\mcalc.grd");
+            WriteFlatGrid("mobs.grd", N, N, 100, 0);
+            CSYS.SetString("NGA_E3GRID", "MOBS", ".\\mobs.grd");
 
             Assert.Equal(0, Run("MagForwardCalc;Run"));
 
             Assert.Equal(K * (0.01 * 1110 + 0.01 * 800), ReadGrid("mcalc.grd")[Centre], 9);
+            Assert.Equal(new[] { "idx.grd", "mcalc.grd", "mobs.grd", "s0.grd", "s1.grd" }, Directory.GetFiles(".", "*.grd").Select(Path.GetFileName).OrderBy(f => f));
         }
 
         [Theory]

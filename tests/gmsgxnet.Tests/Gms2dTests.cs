@@ -95,6 +95,7 @@ namespace Gmsgxnet.Tests
         [Fact]
         public void EachBlockOfTheNameIsWrittenAtTheOffsetsWithinItsStrikeExtent()
         {
+            File.WriteAllText("a.gms", File.ReadAllText("a.gms").Replace("ORIGIN 10000 20000", "ORIGIN 400000 7000000"));
             int result = RunWithDialog("ExtractBlockToXYZFile;Run", form =>
             {
                 Find<FileEditControl>(form, "fileEditControlSourceModel").ParameterValue = "a.gms";
@@ -105,9 +106,9 @@ namespace Gmsgxnet.Tests
             });
 
             Assert.Equal(0, result);
-            string rows = "10000\t{0}\t0\n10010\t{0}\t0\n10010\t{0}\t-50\n";
-            Assert.Equal("Line 0\n" + string.Format(rows, 20000) + "Line 0.1\n" + string.Format(rows, 20050) + "Line 0.2\n" + string.Format(rows, 19950)
-                + "Line 1\n10020\t20000\t0\n10030\t20000\t0\n10030\t20000\t-50\n", File.ReadAllText("dyke.xyz").Replace("\r\n", "\n"));
+            string rows = "400000\t{0}\t0\n400010\t{0}\t0\n400010\t{0}\t-50\n";
+            Assert.Equal("Line 0\n" + string.Format(rows, 7000000) + "Line 0.1\n" + string.Format(rows, 7000050) + "Line 0.2\n" + string.Format(rows, 6999950)
+                + "Line 1\n400020\t7000000\t0\n400030\t7000000\t0\n400030\t7000000\t-50\n", File.ReadAllText("dyke.xyz").Replace("\r\n", "\n"));
         }
 
         [Fact]

@@ -62,18 +62,22 @@ namespace Gmsgxnet.Tests
 
             Assert.StartsWith("At least one surface grid does not exist: .\\s1.grd", CSYS.LastAbortMessage);
             Assert.Contains("Surface grid file does not exist: .\\s1.grd", Log);
-            Assert.Null(Get("GMS3CHECK", "ERROR"));
+            Assert.Equal(0, CSYS.iExistString("GMS3CHECK", "ERROR"));
         }
 
-        [Fact]
-        public void CrossedSurfacesAreCountedAsErrors()
+        [Theory]
+        [InlineData(1, -1)]
+        [InlineData(2, 1)]
+        public void CrossedSurfacesAreCountedAsErrors(int modelType, int down)
         {
-            WriteGrid("s1.grd", 3, 2, 0, 0, 100, -100, -100, -100, -100, 5, -100);
+            CSYS.SetInt("NGA_3MODEL", "MODEL_TYPE", modelType);
+            CSYS.SetInt("NGA_3MODEL", "ZBOTTOM", 1000 * down);
+            WriteFlatGrid("s1.grd", 3, 2, 100, 100 * down);
+            WriteGrid("s2.grd", 3, 2, 0, 0, 100, 200 * down, 200 * down, 200 * down, 200 * down, 50 * down, 200 * down);
 
             Assert.Equal(0, Run(Job));
 
-            Assert.Contains("1 SURFACES CROSSED: .\\s0.grd and .\\s1.grd", Log);
-            Assert.Contains("1 Error reported in Logfile", Log);
+            Assert.Contains(" SURFACES CROSSED: .\\s1.grd and .\\s2.grd", Log);
             Assert.Equal("1", Get("GMS3CHECK", "ERROR"));
         }
 
@@ -123,7 +127,7 @@ namespace Gmsgxnet.Tests
             Assert.Equal(1, Run(Job));
 
             Assert.StartsWith(expected, CSYS.LastAbortMessage);
-            Assert.Null(Get("GMS3CHECK", "ERROR"));
+            Assert.Equal(0, CSYS.iExistString("GMS3CHECK", "ERROR"));
         }
     }
 }

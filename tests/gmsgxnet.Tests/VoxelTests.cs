@@ -85,6 +85,7 @@ namespace Gmsgxnet.Tests
         [InlineData("CS UTM33N m 1", "CS UTM33N m 1\nAZ 30", -30, "")]
         [InlineData("2.7 2.7 2.7 2.7\n", "2.7 * 2.7 2.7\n", 0, "has dummies in the layer")]
         [InlineData("CS UTM33N m 1", "CS UTM33N m 1\nTHEMATIC 1", 0, "has dummies in the layer")]
+        [InlineData("NX 4\nNY 3", "NX 2\nNY 6", 0, "dimensions does not match|has dummies in the layer")]
         public void CheckVoxelAgainstModelNamesTheRulesTheVoxelBreaks(string from, string to, double gridRotation, string broken)
         {
             OpenModel(gridRotation);
@@ -206,6 +207,7 @@ namespace Gmsgxnet.Tests
             CSYS.SetReal("NGA_3MODEL", "DEN_0", 0);
             CSYS.SetReal("NGA_3MODEL", "DEN_1", 2 * unit);
             CSYS.SetReal("NGA_3MODEL", "DEN_2", 2.67 * unit);
+            CSYS.SetInt("NGA_3MODEL", "DENSRC_1", 4);
             CSYS.SetInt("NGA_3MODEL", source + "SRC_1", 4);
             CSYS.SetInt("NGA_3MODEL", source + "SRC_2", 1);
             CSYS.SetString("NGA_VOXEL", source + "VOXEL_1", ".\\v.ixritra_voxel");
@@ -221,6 +223,7 @@ namespace Gmsgxnet.Tests
             Assert.Equal(k * (50 * (2.6 + 2.7 + 3.1 + 2.4) + 2.67 * 200), calc[11], 9);
             Assert.Equal(2 * unit, CSYS.rGetReal("NGA_3MODEL", "DEN_1"));
             Assert.Equal(4, CSYS.iGetInt("NGA_3MODEL", source + "SRC_1"));
+            Assert.Equal(4, CSYS.iGetInt("NGA_3MODEL", "DENSRC_1"));
         }
 
         [Fact]

@@ -108,10 +108,17 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 internalReg.Set(string.Format(_n("{0}.{1}"), section, key), data);
             }
 
-            // The susceptibility snapshot also records the layer's DEN key from the 3D model
-            // section.
+            // The susceptibility snapshot also records the layer's DEN and DENSRC keys from the
+            // 3D model section.
             key = string.Format(_n("DEN_{0}"), layerIndex);
             if (CSYS.iExistReal(section, key) == 1)
+            {
+                CSYS.GtString(section, key, ref data);
+                internalReg.Set(string.Format(_n("{0}.{1}"), section, key), data);
+            }
+
+            key = string.Format(_n("DENSRC_{0}"), layerIndex);
+            if (CSYS.iExistInt(section, key) == 1)
             {
                 CSYS.GtString(section, key, ref data);
                 internalReg.Set(string.Format(_n("{0}.{1}"), section, key), data);

@@ -800,7 +800,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     CIMU.GridStatExt(sGrdTmp, 1, ref iItems, ref iDummies, ref rMin, ref rMax, ref rMean, ref rStddev);
                     DELETEGRID(sGrdTmp);
 
-                    if ((rMin < 0 && iType == 1) || (rMin > 0 && iType == 2))
+                    if ((rMin < 0 && iType == 1) || (rMax > 0 && iType == 2))
                     {
                         iErrCount += 1;
                         sTemp = string.Format(_("{0} SURFACES CROSSED: {1} and {2}"), iErrCount, sGrd1, sGrd2);

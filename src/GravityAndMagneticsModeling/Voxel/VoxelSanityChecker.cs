@@ -76,6 +76,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
                                 // which CheckOrigin and CheckRotation read.
                                 this.CheckProjection();
                                 this.CheckOrigin();
+                                this.CheckDimensions();
                                 this.CheckRotation();
                                 this.CheckForDummies(voxelFilePath, layer);
                             }
