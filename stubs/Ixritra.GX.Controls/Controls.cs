@@ -329,6 +329,12 @@ namespace Ixritra.GX.Controls
     {
         private readonly Button browse = new Button();
 
+        private string committed = string.Empty;
+
+        private bool held;
+
+        private bool typing;
+
         public FileEditControl()
         {
             Required = true;
@@ -354,12 +360,6 @@ namespace Ixritra.GX.Controls
                 Commit();
             };
         }
-
-        private string committed = string.Empty;
-
-        private bool held;
-
-        private bool typing;
 
         /// <summary>
         /// Fires, before TextChanged, when a changed path is committed: set from code, the store or
