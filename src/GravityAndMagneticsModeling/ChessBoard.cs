@@ -57,7 +57,7 @@ namespace Ixritra.GravityAndMagneticsModeling
         {
             // The interactive state is saved so it can be restored after running the script with
             // prompts off. An exception thrown by iRunGX would skip the restore and the indent
-            // reset.
+            // reset; a failed run undoes the indent before it throws.
             int interactive = CSYS.iInteractive();
             string gxPath = this.PathToGX("gms3vupd.gx");
             Trace.IndentLevel++;
@@ -71,6 +71,7 @@ namespace Ixritra.GravityAndMagneticsModeling
             // Only a return code of 1 counts as failure. Any other code passes.
             if (runCode == 1)
             {
+                Trace.IndentLevel--;
                 throw new System.ApplicationException(_("ChessBoardUpContinue.LevelToDraped(): gms3vupd.gx failed"));
             }
             Trace.WriteLine(_n("--- LevelToDraped() Done..."));
@@ -103,6 +104,7 @@ namespace Ixritra.GravityAndMagneticsModeling
 
             if (runCode == 1 )
             {
+                Trace.IndentLevel--;
                 throw new System.ApplicationException(_("ChessBoardUpContinue.DrapedToLevel(): gms3vup.gx failed"));
             }
             Trace.WriteLine(_n("--- DrapedToLevel() Done..."));
@@ -116,8 +118,8 @@ namespace Ixritra.GravityAndMagneticsModeling
             Trace.WriteLine(_n("--- DrapedToDraped() begin..."));
 
             // MODE 2 must be set before DrapedToLevel so the shared gms3vup.gx run converts from
-            // one draped surface to another. This mode setting stays in place for later runs of
-            // DrapedToLevel.
+            // one draped surface to another. It is unset again afterwards, so later runs of
+            // DrapedToLevel convert to a level as the first one does.
             CSYS.SetInt("GMS3VUP1", "MODE", 2 );
             Trace.WriteLine(_n(" Set draped -> draped mode for gms3vup.gx"));
             try
@@ -126,25 +128,29 @@ namespace Ixritra.GravityAndMagneticsModeling
             }
             catch (System.ApplicationException)
             {
+                Trace.IndentLevel--;
                 throw new System.ApplicationException(_("ChessBoardUpContinue.DrapedToDraped(): gms3vup.gx failed"));
+            }
+            finally
+            {
+                CSYS.SetString("GMS3VUP1", "MODE", "");
             }
             Trace.WriteLine(_n("--- DrapedToDraped() Done..."));
             Trace.IndentLevel--;
         }
 
         /// <summary>
-        /// Each field is appended with no separator between entries, so everything is written as
-        /// one run-on trace line.
+        /// Each field is written on a line of its own.
         /// </summary>
         public void LogParameters()
         {
             string rString = "";
-            rString = string.Format(_n("{0}Target surface  : {1}"), rString, targetSurfaceGridName);
-            rString = string.Format(_n("{0}Starging surface: {1}"), rString, startingSurfaceGridName);
-            rString = string.Format(_n("{0}anomaly IN      : {1}"), rString, anomalyInGridName);
-            rString = string.Format(_n("{0}anomaly OUT     : {1}"), rString, anomalyOutGridName);
-            rString = string.Format(_n("{0}Constant Z      : {1}"), rString, constantLevel);
-            rString = string.Format(_n("{0}number of levels: {1}"), rString, numberOfLevels);
+            rString = string.Format(_n("{0}Target surface  : {1}\n"), rString, targetSurfaceGridName);
+            rString = string.Format(_n("{0}Starging surface: {1}\n"), rString, startingSurfaceGridName);
+            rString = string.Format(_n("{0}anomaly IN      : {1}\n"), rString, anomalyInGridName);
+            rString = string.Format(_n("{0}anomaly OUT     : {1}\n"), rString, anomalyOutGridName);
+            rString = string.Format(_n("{0}Constant Z      : {1}\n"), rString, constantLevel);
+            rString = string.Format(_n("{0}number of levels: {1}\n"), rString, numberOfLevels);
             Trace.Write(rString);
         } 
 

@@ -172,9 +172,12 @@ namespace Ixritra.GravityAndMagneticsModeling
             // own calc grids.
             g.CSYS.SetInt(TranslateClass._n("MAGMAP1"),TranslateClass._n("ADDTOPROJECT"),0);
             // Turns off interactive mode so magmap1.gx runs without prompting, using only the
-            // parameters set above.
+            // parameters set above; the mode is restored after the run.
+            int interactive = g.CSYS.iInteractive();
             g.CSYS.SetInteractive(0);
-            if (0 != g.CSYS.iRunGX("magmap1.gx"))
+            int runCode = g.CSYS.iRunGX("magmap1.gx");
+            g.CSYS.SetInteractive(interactive);
+            if (0 != runCode)
             {
                 g.CSYS.DisplayMessage(_("Warning"), _("Inline filtering failed"));
             }

@@ -285,11 +285,13 @@ namespace Ixritra.GravityAndMagneticsModeling
             // Run parameters have to be loaded before the layer response is calculated.
             calcer.GetRunParameters();
             CPG calclayer = calcer.CalculateResponseOfLayerOnItsSurface( iLayer );
-            // The result grid is laid out on the model's index grid and written as
-            // LayerResponse.grd.
-            GridIO.PagerToGridfile (calclayer, Ixritra.GravityAndMagneticsModeling.Model.ModelG3D.IndexGridFileName(), TranslateForm._n("LayerResponse.grd"));
-            // There is no try/finally here, so a failed write leaves calclayer undisposed.
-            calclayer.Dispose();
+            try {
+                // The result grid is laid out on the model's index grid and written as
+                // LayerResponse.grd.
+                GridIO.PagerToGridfile (calclayer, Ixritra.GravityAndMagneticsModeling.Model.ModelG3D.IndexGridFileName(), TranslateForm._n("LayerResponse.grd"));
+            } finally {
+                calclayer.Dispose();
+            }
         }
 
         // ------------------------------------------------------

@@ -242,6 +242,8 @@ namespace Ixritra.GravityAndMagneticsModeling
                 // The returned result pager is not disposed here; only the inputs are released.
                 if (layerSurface != null ) { layerSurface.Dispose(); layerSurface = null; }
                 if (geoRefContaining != null) { geoRefContaining.Dispose(); geoRefContaining = null; }
+                if (geoRefInSquare != null) { geoRefInSquare.Dispose(); geoRefInSquare = null; }
+                if (rangeStats != null) { rangeStats.Dispose(); rangeStats = null; }
                 #region Debug Messages
                 Trace.WriteLine( String.Format( TranslateClass._n( "...Parker layer {0} done" ), iLayer ) );
                 #endregion
@@ -293,6 +295,7 @@ namespace Ixritra.GravityAndMagneticsModeling
                     // AddRightPagerToLeft adds into layerResponse1 in place, which is why
                     // layerResponse1 is returned and never disposed here.
                     AddRightPagerToLeft( layerResponse1, layerResponseI );
+                    layerResponseI.Dispose(); layerResponseI = null;
                 }   // for iLayer = 2 to G3dCalcsBase.DeepestLayerImpingingTopoRange()
 
                 ModelG3D.LogStats(layerResponse1, TranslateClass._n("ParkerAtTopo:"));
@@ -306,8 +309,8 @@ namespace Ixritra.GravityAndMagneticsModeling
             }
 		    finally
 		    {
-			    // Only the last layer's pager is disposed here; each earlier one is overwritten by
-			    // the next pass of the loop.
+			    // Each layer's pager is disposed once it is added; this releases one left by an
+			    // error.
 			    if (layerResponseI != null ) { layerResponseI.Dispose(); layerResponseI = null; }
                 #region Debug Messages
                 Trace.WriteLine( TranslateClass._n( "...Parker calculations done" ) );

@@ -70,13 +70,16 @@ namespace Ixritra.GravityAndMagneticsModeling
             Double gzRefSave = ModelG3D.GzRef();
             ResetModelGzRef();
 
-            CPG oPGPearson = CalculatePearsonGravityAtGzRef();
-
-            // Reset GzRef value to original value if needed.
-            ModelG3D.SetGzRef(gzRefSave);
-            Trace.WriteLine( string.Format( TranslateClass._n( " Model GzRef restored to {0} " ), ModelG3D.GzRef() ) );
-            
-            return oPGPearson;
+            try
+            {
+                return CalculatePearsonGravityAtGzRef();
+            }
+            finally
+            {
+                // Reset GzRef value to original value, also when the calculation failed.
+                ModelG3D.SetGzRef(gzRefSave);
+                Trace.WriteLine( string.Format( TranslateClass._n( " Model GzRef restored to {0} " ), ModelG3D.GzRef() ) );
+            }
         }
 
         public CPG CalculatePearsonGravityAtGzRef()

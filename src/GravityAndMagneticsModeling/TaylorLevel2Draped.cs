@@ -164,9 +164,8 @@ namespace Ixritra.GravityAndMagneticsModeling
             }
             catch (Exception eX)
             {
-                // Failures here are only shown in a message box, so Run does not abort and the GX
-                // ends normally.
-                MessageBox.Show(String.Format(_n("{0} Exception caught."), eX), _n("Failed in TestTaylorL2D()"));
+                // Failures are passed on, so Run aborts the GX with the reason.
+                throw new ApplicationException(String.Format(_n("Failed in TestTaylorL2D(): {0}"), eX.Message), eX);
             }
         }
 
@@ -245,6 +244,11 @@ namespace Ixritra.GravityAndMagneticsModeling
                 // The grid handles are passed by reference, and only the seven-argument overload
                 // is used. Cell sizes come from the input grid file, not from the expanded pager.
                 iReturnValue = TaylorL2D(CGXNETCore.GetGeoGXHandle(), ref hlogWA, ref Target, ref TaylorGrid, iTaylorTerms, ref cellSizeX, ref cellSizeY);
+                // A failed native run leaves the grid untreated, so no output is written.
+                if (iReturnValue != 0)
+                {
+                    throw new ApplicationException(_("The Taylor continuation failed, see TaylorLevel2Draped.log."));
+                }
 
                 Ixritra.GravityAndMagneticsModeling.Utility.GridIO.PagerToGridfile(pgN, targetFileName, outputFileName);
             }

@@ -33,7 +33,8 @@ namespace Ixritra.GravityAndMagneticsModeling
             {
                 if (CSYS.iFileExist(ResultGridFileName) == 1)
                 {
-                    CSYS.iDeleteFile(ResultGridFileName);
+                    // The grid's companion xml file goes with it.
+                    CSYS.iDeleteGridFile(ResultGridFileName);
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Diagnostics;
 using Ixritra.GX.Controls.Helpers;
@@ -276,7 +277,8 @@ namespace Ixritra.GravityAndMagneticsModeling
             {
                 if (CSYS.iFileExist(ResultGridFileName) == 1)
                 {
-                    CSYS.iDeleteFile(ResultGridFileName);
+                    // The grid's companion xml file goes with it.
+                    CSYS.iDeleteGridFile(ResultGridFileName);
                 }
             }
         }
@@ -373,7 +375,7 @@ namespace Ixritra.GravityAndMagneticsModeling
                             throw new ApplicationException(_("Parameter specifying Z bottom not found or has dummy value."));
                         }
 
-                        string VOX_MATH2 = string.Format(_n(" VO = ((Z < {0}) || (GT != DUMMY && Z > GT)) ? DUMMY : VM;"), new Object[] { NGA_ZBOTTOM });
+                        string VOX_MATH2 = string.Format(CultureInfo.InvariantCulture, _n(" VO = ((Z < {0}) || (GT != DUMMY && Z > GT)) ? DUMMY : VM;"), new Object[] { NGA_ZBOTTOM });
 
                         // and now set anything above the top surface or below Z bottom to dummy
                         CVOX vmDB = CVOX.Math(winVoxPath,             // input voxel name
@@ -440,7 +442,7 @@ namespace Ixritra.GravityAndMagneticsModeling
                 (_n("VI")),                             // input symbol
                 fixedDummyName,                       // new Voxel to create
                 (_n("VO")),                             // output symbol
-                string.Format(_n("VO = VI-{0};"), averageVoxelDensity),      // remove mean
+                string.Format(CultureInfo.InvariantCulture, _n("VO = VI-{0};"), averageVoxelDensity),      // remove mean
                 claArg);                              // option list
                 db.Dispose();
 

@@ -102,6 +102,21 @@ namespace Gmsgxnet.Tests
         }
 
         [Fact]
+        public void AFailedDrapedPearsonRunKeepsTheModelGzRef()
+        {
+            Model(-200);
+            CSYS.SetInt("NGA_3MODEL", "GDRAPED", 1);
+            CSYS.SetReal("NGA_3MODEL", "GZREF", 500);
+            CSYS.SetString("NGA_E3GRID", "GTARGETSURF", ".\\s0.grd");
+            CSYS.SetString("NGA_3MODEL", "ZBOTTOM", "");
+
+            Assert.Equal(1, Run("GMS3DrapedCalcs;Run"));
+
+            Assert.Equal("Pearson Gravity Calculation failed", CSYS.LastAbortMessage);
+            Assert.Equal(500, CSYS.rGetReal("NGA_3MODEL", "GZREF"));
+        }
+
+        [Fact]
         public void MagForwardCalcWritesTheSusceptibilitySlabs()
         {
             Model(-200);
@@ -143,6 +158,7 @@ namespace Gmsgxnet.Tests
 
             Assert.Equal(K * (2.0 * 1110 + 0.67 * 1100), ReadGrid("ParkerResponse.grd")[Centre], 0.02);
             Assert.True(File.Exists("LayerResponse2.grd"));
+            Assert.Equal(CSYS.iDUMMY, CSYS.iGetInt("GMS3VUP1", "MODE"));
         }
 
         [Fact]

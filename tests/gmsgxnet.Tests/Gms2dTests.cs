@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -95,9 +96,12 @@ namespace Gmsgxnet.Tests
         [Fact]
         public void EachBlockOfTheNameIsWrittenAtTheOffsetsWithinItsStrikeExtent()
         {
-            File.WriteAllText("a.gms", File.ReadAllText("a.gms").Replace("ORIGIN 10000 20000", "ORIGIN 400000 7000000"));
+            File.WriteAllText("a.gms", File.ReadAllText("a.gms").Replace("ORIGIN 10000 20000", "ORIGIN 400000.5 7000000"));
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Exception noModel = null;
             int result = RunWithDialog("ExtractBlockToXYZFile;Run", form =>
             {
+                noModel = Record.Exception(() => Find<FileEditControl>(form, "fileEditControlSourceModel").ParameterValue = "none.gms");
                 Find<FileEditControl>(form, "fileEditControlSourceModel").ParameterValue = "a.gms";
                 Find<ComboBoxControl>(form, "comboBoxControlSelectedBlock").SelectedItem = "Dyke";
                 Find<FileEditControl>(form, "fileEditControlOutputPolygon").ParameterValue = "dyke.xyz";
@@ -106,9 +110,10 @@ namespace Gmsgxnet.Tests
             });
 
             Assert.Equal(0, result);
-            string rows = "400000\t{0}\t0\n400010\t{0}\t0\n400010\t{0}\t-50\n";
+            Assert.Null(noModel);
+            string rows = "400000.5\t{0}\t0\n400010.5\t{0}\t0\n400010.5\t{0}\t-50\n";
             Assert.Equal("Line 0\n" + string.Format(rows, 7000000) + "Line 0.1\n" + string.Format(rows, 7000050) + "Line 0.2\n" + string.Format(rows, 6999950)
-                + "Line 1\n400020\t7000000\t0\n400030\t7000000\t0\n400030\t7000000\t-50\n", File.ReadAllText("dyke.xyz").Replace("\r\n", "\n"));
+                + "Line 1\n400020.5\t7000000\t0\n400030.5\t7000000\t0\n400030.5\t7000000\t-50\n", File.ReadAllText("dyke.xyz").Replace("\r\n", "\n"));
         }
 
         [Fact]

@@ -17,6 +17,7 @@ namespace Gmsgxnet.Tests
     {
         protected readonly string Dir;
         private readonly string previous;
+        private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
         protected GxTest()
         {
@@ -68,6 +69,7 @@ namespace Gmsgxnet.Tests
 
         public void Dispose()
         {
+            CultureInfo.CurrentCulture = culture;
             Directory.SetCurrentDirectory(previous);
             try
             {

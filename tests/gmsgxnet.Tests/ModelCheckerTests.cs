@@ -116,6 +116,18 @@ namespace Gmsgxnet.Tests
             Assert.Equal("1", Get("GMS3CHECK", "ERROR"));
         }
 
+        [Fact]
+        public void ADrapedModelChecksTheTopSurfaceAgainstTheMagneticsPlane()
+        {
+            CSYS.SetInt("NGA_3MODEL", "GDRAPED", 1);
+            CSYS.SetString("NGA_E3GRID", "MOBS", ".\\gobs.grd");
+            CSYS.SetReal("NGA_3MODEL", "MZREF", -50);
+
+            Assert.Equal(0, Run(Job));
+
+            Assert.Contains("Warning 112: Grid: .\\s0.grd crosses the plane of Magnetics Observations", Log);
+        }
+
         [Theory]
         [InlineData("NGA_E3GRID", "IDX", ".\\none.grd", "Model index grid: .\\none.grd Does not exist")]
         [InlineData("NGA_3MODEL", "DX", "50", "The index grid: .\\idx.grd Does not match the model.")]

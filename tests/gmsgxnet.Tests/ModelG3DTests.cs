@@ -40,6 +40,20 @@ namespace Gmsgxnet.Tests
         }
 
         [Fact]
+        public void SaveAsToAFullPathWritesTheModelInThatFolder()
+        {
+            OpenModel(".\\old.g3d");
+            string name = Path.Combine(Directory.CreateDirectory("models").FullName, "new");
+            CSYS.SetString("G3DSAVE", "NAME", name);
+
+            Assert.Equal(0, Run("ModelG3D_UI;Run"));
+
+            Assert.Equal(name + ".g3d", Get("NGA_3MODEL", "NAME"));
+            Assert.Contains("NLAYERS=2", File.ReadAllText(name + ".g3d"));
+            Assert.False(File.Exists("new.g3d"));
+        }
+
+        [Fact]
         public void SaveWritesTheOpenModel()
         {
             OpenModel(".\\m.g3d");
@@ -55,9 +69,11 @@ namespace Gmsgxnet.Tests
             OpenModel(".\\m.g3d");
             Assert.Equal(0, Run("ModelG3D_UI;Save"));
             CSYS.SetInt("NGA_3MODEL", "NLAYERS", 3);
+            CSYS.SetInteractive(1);
 
             Assert.Equal(0, Run("ModelG3D_UI;SaveAndBackup"));
 
+            Assert.Equal(1, CSYS.iInteractive());
             Assert.Contains("NLAYERS=2", File.ReadAllText("m.bak"));
             Assert.Contains("NLAYERS=3", File.ReadAllText("m.g3d"));
         }

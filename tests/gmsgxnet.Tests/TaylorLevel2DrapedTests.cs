@@ -103,6 +103,23 @@ namespace Gmsgxnet.Tests
         }
 
         [Fact]
+        public void AFailedContinuationAbortsAndWritesNoOutput()
+        {
+            WriteFlatGrid("in.grd", 16, 16, 10, 1);
+            WriteFlatGrid("target.grd", 64, 64, 10, 5);
+            CSYS.SetString("TAYLORL2D", "INPUT_STRING", ".\\in.grd");
+            CSYS.SetString("TAYLORL2D", "TARGET_STRING", ".\\target.grd");
+            CSYS.SetString("TAYLORL2D", "OUTPUT_STRING", ".\\out.grd");
+            CSYS.SetReal("TAYLORL2D", "ELEVATION_REAL", 0);
+            CSYS.SetInt("TAYLORL2D", "TERMS_INT", 3);
+
+            Assert.Equal(1, Run("TaylorLevel2Draped;Run"));
+
+            Assert.Equal("Failed in TestTaylorL2D(): The Taylor continuation failed, see TaylorLevel2Draped.log.", CSYS.LastAbortMessage);
+            Assert.False(System.IO.File.Exists("out.grd"));
+        }
+
+        [Fact]
         public void ExpFillButtonCopiesTheDialogValuesToTheTaylorGroup()
         {
             Assert.Equal(0, RunInteractive("TaylorLevel2Draped;Run",

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using GeoEngine.Core.GXNet;
 using Xunit;
@@ -69,10 +70,11 @@ namespace Gmsgxnet.Tests
         }
 
         [Theory]
-        [InlineData(2000, "-1002")]
-        [InlineData(2465.13578, "-1234.567")]
-        public void ZBottomLiesOneUnitBelowTheBottomWithThreeDecimals(double velocity, string zBottom)
+        [InlineData(2000, "-1002", "en-US")]
+        [InlineData(2465.13578, "-1234.567", "de-DE")]
+        public void ZBottomLiesOneUnitBelowTheBottomWithThreeDecimals(double velocity, string zBottom, string culture)
         {
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
             TimeModel("s (seconds)", 0, 2, new[] { new double[] { 1, 1, 1, 1 } }, 2, velocity);
 
             Assert.Equal(0, Run(Job));
@@ -81,14 +83,14 @@ namespace Gmsgxnet.Tests
         }
 
         [Fact]
-        public void AMissingTimeGridEndsQuietlyAndLeavesTheModelTypeUnset()
+        public void AMissingTimeGridAbortsAndLeavesTheModelTypeUnset()
         {
             TimeModel("s (seconds)", 0, 3, new[] { new double[] { 1, 1, 1, 1 }, new double[] { 2, 2, 2, 2 } }, 2000, 2000, 2000);
             File.Delete("t2.grd");
 
-            Assert.Equal(0, Run(Job));
+            Assert.Equal(1, Run(Job));
 
-            Assert.Null(CSYS.LastAbortMessage);
+            Assert.Equal("The time model could not be converted to a depth model.", CSYS.LastAbortMessage);
             Assert.True(File.Exists("D_t1.grd"));
             Assert.Equal(0, CSYS.iExistInt("NGA_3MODEL", "MODEL_TYPE"));
         }

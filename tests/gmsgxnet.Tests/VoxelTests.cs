@@ -172,7 +172,7 @@ namespace Gmsgxnet.Tests
             Assert.Equal(1, Run("Voxel.ImportVoxel;Run"));
 
             Assert.Equal("Gx can only be run in interactive mode.", CSYS.LastAbortMessage);
-            Assert.Equal(1, CSYS.iGetInt("GMS3D_IMPORT_VOXEL", "USER_PRESSED_OK"));
+            Assert.NotEqual(1, CSYS.iGetInt("GMS3D_IMPORT_VOXEL", "USER_PRESSED_OK"));
         }
 
         [Fact]
@@ -196,12 +196,32 @@ namespace Gmsgxnet.Tests
             Assert.Equal(1, CSYS.iGetInt("GMS3D_IMPORT_VOXEL", "USER_PRESSED_OK"));
         }
 
-        [Theory]
-        [InlineData(0, "ForwardCalc;Run", "DEN", "gcalc.grd", 1.0)]
-        [InlineData(1, "MagForwardCalc;Run", "SUSC", "mcalc.grd", 0.01)]
-        public void AVoxelLayerAddsItsColumnsToTheLayeredModel(int imag, string job, string source, string output, double unit)
+        [Fact]
+        public void CancellingTheBrowseKeepsTheVoxelChosenBefore()
         {
             OpenModel();
+            CSYS.SetString("GMS3D_IMPORT_VOXEL", "VOXEL", "good.ixritra_voxel");
+            CSYS.SetInt("GMS3D_IMPORT_VOXEL", "USER_PRESSED_OK", 1);
+            var shown = new List<string>();
+
+            Assert.Equal(0, RunAnswering("Voxel.ImportVoxel;BrowseForValidVoxel", f =>
+            {
+                shown.Add(f.Text);
+                f.Close();
+            }));
+
+            Assert.Single(shown);
+            Assert.Equal("good.ixritra_voxel", Get("GMS3D_IMPORT_VOXEL", "VOXEL"));
+            Assert.Equal(1, CSYS.iGetInt("GMS3D_IMPORT_VOXEL", "USER_PRESSED_OK"));
+        }
+
+        [Theory]
+        [InlineData(0, "ForwardCalc;Run", "DEN", "gcalc.grd", 1.0, "en-US")]
+        [InlineData(1, "MagForwardCalc;Run", "SUSC", "mcalc.grd", 0.01, "de-DE")]
+        public void AVoxelLayerAddsItsColumnsToTheLayeredModel(int imag, string job, string source, string output, double unit, string culture)
+        {
+            OpenModel();
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
             CSYS.SetInt("NGA_3CALCF", "IMAG", imag);
             CSYS.SetString("NGA_E3GRID", "MCALC", ".\\mcalc.grd");
             CSYS.SetReal("NGA_3MODEL", "DEN_0", 0);

@@ -12,6 +12,7 @@ using Ixritra.GMSys2D.Core;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Globalization;
 
 #endregion
 
@@ -244,7 +245,7 @@ namespace Ixritra.GX.GMS2D
 
                                         foreach (Point3D pt in polygon)
                                         {
-                                            writer.WriteLine(TranslateForm._n("{0}\t{1}\t{2}"), pt.X, pt.Y, pt.Z);
+                                            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, TranslateForm._n("{0}\t{1}\t{2}"), pt.X, pt.Y, pt.Z));
                                         }
 
                                         version++;
@@ -313,6 +314,11 @@ namespace Ixritra.GX.GMS2D
             // The list is rebuilt each time the model path changes, so stale names from an earlier
             // model never remain.
             comboBoxControlSelectedBlock.Items.Clear();
+
+            // A path that names no model file, such as a cleared or half-typed one, leaves the
+            // list empty.
+            if (!File.Exists(modelFilename))
+            { return; }
 
             using (IGMSModel gms2dModel = GMSModel.Open(modelFilename))
             {

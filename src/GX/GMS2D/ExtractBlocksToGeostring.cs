@@ -121,6 +121,7 @@ namespace Ixritra.GX.GMS2D
             // The grid is opened whenever this method runs, with no check that a clip grid path
             // was given. Clipping rejects rotated grids and any grid whose coordinate system is
             // missing or not projected.
+            string reasonWhy;
             using (IGrid gsf = Grid.OpenReadOnly(fileEditControlClipGrid.CurrentValue()))
             {
                 using (ICoordinateSystem cs = gsf.GetCoordinateSystem())
@@ -131,8 +132,9 @@ namespace Ixritra.GX.GMS2D
                         ControlErrorProvider.SetError(fileEditControlClipGrid, strINIError);
                         retVal = false;
                     }
-                    else if (!IsValidCoordinateSytem(cs, out strINIError))
+                    else if (!IsValidCoordinateSytem(cs, out reasonWhy))
                     {
+                        strINIError = reasonWhy;
                         ControlErrorProvider.SetError(fileEditControlClipGrid, strINIError);
                         retVal = false;
                     }

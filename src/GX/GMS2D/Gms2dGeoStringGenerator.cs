@@ -161,9 +161,9 @@ namespace Ixritra.GX.GMS2D
                     {
                         continue;
                     }
-                    // Block polygons come out in the clip area's coordinate system, while horizons
-                    // below use the first model's system.
-                    var blockPolygons = modelFile.GetPolygonsOfBlock(blk, 0, v, this.coordinateSystemOfClipArea, null, GMSys2D.Core.ModelType.AllModels);
+                    // Block polygons come out in the first model's coordinate system, as the
+                    // horizons below do.
+                    var blockPolygons = modelFile.GetPolygonsOfBlock(blk, 0, v, this.coordinateSystemOfClipArea, cs, GMSys2D.Core.ModelType.AllModels);
                     if (blockPolygons != null && blockPolygons.Count > 0)
                     {
                         foreach (var polygon in blockPolygons)

@@ -177,12 +177,14 @@ namespace Ixritra.GX.GMS2D
             double x1, y1, x2, y2;
 
             // The trace is extended far beyond the area in both directions so that it always
-            // crosses the rectangle when it passes through it. Azimuth is passed straight to Cos
-            // and Sin, which read it as radians.
-            x1 = model.ProfileOrigin.X - 100000000000 * areaOfInterest.SizeX * Math.Cos(model.Azimuth);
-            y1 = model.ProfileOrigin.Y - 100000000000 * areaOfInterest.SizeY * Math.Sin(model.Azimuth);
-            x2 = model.ProfileOrigin.X + 100000000000 * areaOfInterest.SizeX * Math.Cos(model.Azimuth);
-            y2 = model.ProfileOrigin.Y + 100000000000 * areaOfInterest.SizeY * Math.Sin(model.Azimuth);
+            // crosses the rectangle when it passes through it. The azimuth is in degrees clockwise
+            // from north, so the trace runs along (sin, cos), the same length in X and Y.
+            double azimuth = model.Azimuth * Math.PI / 180;
+            double reach = 100000000000 * Math.Max(areaOfInterest.SizeX, areaOfInterest.SizeY);
+            x1 = model.ProfileOrigin.X - reach * Math.Sin(azimuth);
+            y1 = model.ProfileOrigin.Y - reach * Math.Cos(azimuth);
+            x2 = model.ProfileOrigin.X + reach * Math.Sin(azimuth);
+            y2 = model.ProfileOrigin.Y + reach * Math.Cos(azimuth);
 
 
             List<Core.Point2D> point2ds = new List<Core.Point2D>();

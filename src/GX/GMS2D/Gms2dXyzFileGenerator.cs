@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Ixritra.GX.GMS2D
@@ -47,34 +48,42 @@ namespace Ixritra.GX.GMS2D
             nLines = 0;
             lineVersion = 0;
 
-            foreach (var modelFileName in modelFileNames)
+            try
             {
-                using (var gms2dModel = GMSys2D.Core.GMSModel.Open(modelFileName, GMSys2D.Core.GMSModel.OpenOption.ReadOnly))
+                foreach (var modelFileName in modelFileNames)
                 {
-                    // The header is written once, from the first model, and every model's points
-                    // are converted into that system.
-                    if (nModels == 0)
+                    using (var gms2dModel = GMSys2D.Core.GMSModel.Open(modelFileName, GMSys2D.Core.GMSModel.OpenOption.ReadOnly))
                     {
-                        coordinateSystem = gms2dModel.CoordSys.Clone();
-                        WriteCoordinateSystemToFile();
-                    }
+                        // The header is written once, from the first model, and every model's
+                        // points are converted into that system.
+                        if (nModels == 0)
+                        {
+                            coordinateSystem = gms2dModel.CoordSys.Clone();
+                            WriteCoordinateSystemToFile();
+                        }
 
-                    if (blockNames != null && blockNames.Count > 0)
-                    {
-                        WriteModelBlocks(gms2dModel);
-                    }
+                        if (blockNames != null && blockNames.Count > 0)
+                        {
+                            WriteModelBlocks(gms2dModel);
+                        }
                     
-                    if (horizonNames != null && horizonNames.Count > 0)
-                    {
-                        WriteModelHorizons(gms2dModel);
-                    }
+                        if (horizonNames != null && horizonNames.Count > 0)
+                        {
+                            WriteModelHorizons(gms2dModel);
+                        }
 
-                    nModels++;
+                        nModels++;
+                    }
                 }
             }
-
-            // With an empty model list no coordinate system was ever cloned, so this line throws.
-            coordinateSystem.Dispose();
+            finally
+            {
+                // With an empty model list no coordinate system was cloned.
+                if (coordinateSystem != null)
+                {
+                    coordinateSystem.Dispose();
+                }
+            }
         }
 
         void WriteCoordinateSystemToFile()
@@ -143,7 +152,7 @@ namespace Ixritra.GX.GMS2D
         {
             foreach (var point in points)
             {
-                writer.WriteLine("{0}\t{1}\t{2}", point.X, point.Y, point.Z);
+                writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}", point.X, point.Y, point.Z));
             }
         }
 

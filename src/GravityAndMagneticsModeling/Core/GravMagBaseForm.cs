@@ -159,6 +159,12 @@ namespace Ixritra.GravityAndMagneticsModeling.Core
                         string AGGName = string.Empty;
                         // Each AGG name is read from column 0 of the list.
                         ListAGG.GtItem(0, i, ref AGGName);
+                        // The previous AGG and its image list are released before they are
+                        // replaced; the last pair is released below.
+                        if (ThisAGG != null)
+                        { ThisAGG.Dispose(); }
+                        if (ListImgs != null)
+                        { ListImgs.Dispose(); }
                         ThisAGG = CAGG.CreateMap(ThisMap, AGGName);
                         // This list holds the image names of the current AGG.
                         ListImgs = CVV.CreateExt((int)eGS_TYPES.GS_STRING, (int)eVA_FLAGS.STR_NONVARIABLE);
@@ -171,7 +177,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Core
                             ListImgs.IGetString(j, ref ImgName);
 
                             //All paths in the link list are not case sensitive and must be fully qualified so if this path name is the same we know that the map contains an instance of the file we are working with
-                            if (string.Compare(FileUtil.GetFullPath(ImgName), gridFilePath) == 0)
+                            if (string.Compare(FileUtil.GetFullPath(ImgName), gridFilePath, true) == 0)
                             {
                                 Trace.TraceInformation(string.Format(TranslateForm._n("IMG Name: {0}"), ImgName));
                                 eMap.SetRedrawFlag(1);

@@ -55,15 +55,17 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 {
                     oCLST.GtItem(0, i, ref sAGGName);
 
+                    // The previous aggregate is released before it is replaced; the last one is
+                    // released below.
+                    if (oCAGG != null) oCAGG.Dispose();
                     oCAGG = CAGG.CreateMap(oCMAP, sAGGName);
                     {
                         // Clearing the list before each call keeps names from an earlier aggregate
                         // out of this one's image list.
                         oCVV.SetLen(0);
                         oCAGG.iListImg(oCVV);
-                        // The grid name is read at index i, the aggregate's position in the map
-                        // list, not at index 0 of this aggregate's own image list.
-                        oCVV.IGetString(i, ref sGridName);
+                        // The grid name is the first entry of this aggregate's own image list.
+                        oCVV.IGetString(0, ref sGridName);
                     }
 
                     CSYS.IAbsoluteFileName(sGridName, ref sAGGGridName);
@@ -80,8 +82,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
             {
                 if (oCVV != null) oCVV.Dispose();
                 if (oCLST != null) oCLST.Dispose();
-                // Only the last aggregate created is disposed here; each earlier one is
-                // overwritten by the next pass of the loop.
+                // Only the last aggregate is left to dispose here; each earlier one was disposed
+                // in the loop.
                 if (oCAGG != null) oCAGG.Dispose();
 
                 if (oCEMAP != null)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Diagnostics;
 using System.IO;
 using Ixritra.Desktop.GXNet;
@@ -58,13 +59,14 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
         #region Working with gms3d files
 
         /// <summary>
-        /// The model is written to the file name alone, with any path stripped by ModelName, so it
-        /// lands relative to the current directory.
+        /// The model is written to its file, NGA_3MODEL/NAME with its path.
         /// </summary>
         public static void Save()
         {
             CSYS.Assert(ModelG3D.IsOpen());
-            ModelG3D.WriteWorkspaceParametersToFile(ModelG3D.ModelName());
+            string modelNameWithPath = string.Empty;
+            CSYS.GtString(_n("NGA_3MODEL"), _n("NAME"), ref modelNameWithPath);
+            ModelG3D.WriteWorkspaceParametersToFile(modelNameWithPath);
         }
 
         /// <summary>
@@ -75,15 +77,18 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
         public static int SaveAndBackup()
         {
             // These settings tell gms3close.gx to save, to overwrite the .bak backup, and to keep
-            // the workspace loaded. Running non-interactively stops the GX from prompting.
+            // the workspace loaded. Running non-interactively stops the GX from prompting; the
+            // mode is restored after the run.
             CSYS.SetInt("GMS3CLOSE", "SAVE", 1);
             CSYS.SetInt("GMS3CLOSE", "OWBAK", 1);
             CSYS.SetInt("GMS3CLOSE", "CLEAR", 0);
+            int interactive = CSYS.iInteractive();
             CSYS.SetInteractive(0);
 
             string GX = string.Empty;
             CSYS.iFindPathEx("gms3close.gx", 1, 7, ref GX);
             int result = CSYS.iRunGX(GX);
+            CSYS.SetInteractive(interactive);
             // The model-changed message is sent even when the GX fails, so listeners refresh
             // whatever the result is.
             CSYS.SendGeneralMessage("NGA", "Model changed");
@@ -94,7 +99,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
         {
             CSYS.Assert(ModelG3D.IsOpen());
 
-            string filename = ModelG3D.ModelName();
+            string filename = string.Empty;
+            CSYS.GtString(_n("NGA_3MODEL"), _n("NAME"), ref filename);
             CSYS.Assert(CSYS.iFileExist(filename));
 
             // Clearing comes before loading, so keys that are absent from the file do not survive
@@ -254,8 +260,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
         /// <summary>
         /// ".g3d" is appended unless it already appears after the first character. A path prefix of
-        /// ".\" is then always added, even when the name is already rooted or already starts with
-        /// ".\". For example, "model" becomes ".\model.g3d".
+        /// ".\" is then added unless the name is rooted or already starts with ".\". For example,
+        /// "model" becomes ".\model.g3d".
         /// </summary>
         public static void ForceG3DExtension(ref string newModelName)
         {
@@ -264,7 +270,10 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 newModelName = String.Format(_n("{0}.g3d"), newModelName);
             }
 
-            newModelName = String.Format(_n(".\\{0}"), newModelName);
+            if (!Path.IsPathRooted(newModelName) && !newModelName.StartsWith(_n(".\\")))
+            {
+                newModelName = String.Format(_n(".\\{0}"), newModelName);
+            }
         }
 
         /// <summary>
@@ -801,12 +810,18 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
         public static double GetTopoMin()
         {
-            return SurfaceST(0).rGetInfo(3);
+            using (CST stats = SurfaceST(0))
+            {
+                return stats.rGetInfo(3);
+            }
         }
 
         public static void SetGzRefToTopoMinimum()
         {
-            ModelG3D.SetGzRef(ModelG3D.SurfaceST(0).rGetInfo(3));
+            using (CST stats = ModelG3D.SurfaceST(0))
+            {
+                ModelG3D.SetGzRef(stats.rGetInfo(3));
+            }
         }
 
         public static void SetGzRefToFlatTargetSurface()
@@ -1249,14 +1264,14 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     // grid or above the top grid gets fillValue, and every other cell keeps its
                     // input value VM. A dummy node on either grid switches off the clip on that
                     // side, so the cell keeps VM there.
-                    expression = String.Format(_n("VO = ((GB != DUMMY && Z < GB) || (GT != DUMMY && Z > GT)) ? {0} : VM;"), fillValue);
+                    expression = String.Format(CultureInfo.InvariantCulture, _n("VO = ((GB != DUMMY && Z < GB) || (GT != DUMMY && Z > GT)) ? {0} : VM;"), fillValue);
                 }
                 else
                 {
                     // When there is no bottom grid, the model's ZBOTTOM stands in as a flat
                     // bottom. For example, with zbottom -5000 and fillValue 0, every cell with Z
                     // below -5000 becomes 0.
-                    expression = String.Format(_n(" VO = ((Z < {0}) || (GT != DUMMY && Z > GT)) ? {1} : VM;"), zbottom, fillValue);
+                    expression = String.Format(CultureInfo.InvariantCulture, _n(" VO = ((Z < {0}) || (GT != DUMMY && Z > GT)) ? {1} : VM;"), zbottom, fillValue);
                 }
 
                 // The CVOX returned by Math is only disposed here; the clipped result lives in

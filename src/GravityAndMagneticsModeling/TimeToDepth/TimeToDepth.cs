@@ -134,7 +134,10 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
             TimeToDepthModelConverter converter = new TimeToDepthModelConverter();
             converter.DepthGridPrefixes = this.DepthGridPrefix.CurrentValue();
             converter.DepthModelName = this.NewDepthModelFileName.CurrentValue();
-            converter.CreateDepthModel();
+            // A failed conversion is traced by the converter; the run aborts so it is not taken
+            // for a success.
+            if (!converter.CreateDepthModel())
+                CSYS.Abort(_("The time model could not be converted to a depth model."));
         }
 
         private void m_btnOK_Click(object sender, EventArgs e)

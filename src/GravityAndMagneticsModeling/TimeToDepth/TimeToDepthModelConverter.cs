@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Ixritra.GX.Controls.Helpers;
@@ -157,7 +158,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
             // the horizon 1000 below the datum.
             double velocity = getVelocity(0) / 2.0;
             // Depth falls as time grows, so depths are datum minus thickness.
-            string str = String.Format(_n("DH1 = {0}-(TH1*{1}*{2});"), Datum, TimeMultiplier, velocity);
+            string str = String.Format(CultureInfo.InvariantCulture, _n("DH1 = {0}-(TH1*{1}*{2});"), Datum, TimeMultiplier, velocity);
             iexp.DoFormula(str, str.Length + 1);
             inGrid.Dispose();
             outGrid.Dispose();
@@ -206,7 +207,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
                 double velocity = getVelocity(i) / 2.0;
                 // Interval thickness is the time difference times half the layer velocity, e.g.
                 // (1.2 - 1.0) * 3000 / 2 = 300 below the previous depth.
-                string str = String.Format(_n("DHn = DHnp-((THn-THnp)*{0}*{1});"), TimeMultiplier, velocity);
+                string str = String.Format(CultureInfo.InvariantCulture, _n("DHn = DHnp-((THn-THnp)*{0}*{1});"), TimeMultiplier, velocity);
                 iexp.DoFormula(str, str.Length + 1);
                 THn.Dispose();
                 DHn.Dispose();
@@ -249,7 +250,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
 
             // The bottom extends the last horizon down to the model's maximum time at the
             // half-velocity of the layer below.
-            string str = String.Format(_n("DHmax = DHnp-(({0}-THnp)*{1}*{2});"), MaxTime, TimeMultiplier, velocity);
+            string str = String.Format(CultureInfo.InvariantCulture, _n("DHmax = DHnp-(({0}-THnp)*{1}*{2});"), MaxTime, TimeMultiplier, velocity);
             iexp.DoFormula(str, str.Length + 1);
             dmax.Dispose();
             DHnp.Dispose();
@@ -264,7 +265,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
             // One unit below the deepest bottom value, so ZBOTTOM lies beneath the whole dmax
             // grid.
             Min--;
-            string zBottom = Min.ToString();
+            string zBottom = Min.ToString(CultureInfo.InvariantCulture);
             int lastPos = zBottom.LastIndexOf(".");
             if (lastPos != -1)
             {
@@ -293,9 +294,9 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
                 if (String.Compare(ModelTimeUnits, _n("s (seconds)"), true) == 0)
                     return "1.0";
                 if (String.Compare(ModelTimeUnits, _n("ms (milli seconds)"), true) == 0)
-                    return TimeUnitConversionFactors.Milli2Second.ToString();
+                    return TimeUnitConversionFactors.Milli2Second.ToString(CultureInfo.InvariantCulture);
                 if (String.Compare(ModelTimeUnits, _n("µs (micro seconds)"), true) == 0)
-                    return TimeUnitConversionFactors.Micro2Second.ToString();
+                    return TimeUnitConversionFactors.Micro2Second.ToString(CultureInfo.InvariantCulture);
                 // Unknown or unset units count as seconds.
                 return "1.0";      // default to Second conversions
             }

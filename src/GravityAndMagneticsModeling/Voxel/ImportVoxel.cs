@@ -207,10 +207,6 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
             {
                 try
                 {
-                    // Set to 1 before Execute, so an abort raised from Execute still leaves it at
-                    // 1.
-                    CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), (int)1);
-
                     if (CSYS.iInteractive() == 0)
                     {
                         CSYS.Abort(_("Gx can only be run in interactive mode."));
@@ -218,6 +214,9 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
 
                     //Do the work.
                     this.Execute();
+
+                    // Set to 1 only after Execute, so an aborted run does not count as accepted.
+                    CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), (int)1);
                 }
                 catch (Exception e)
                 {
@@ -283,11 +282,14 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
         {
             string voxelPath = string.Empty;
             string relativePath = string.Empty;
-            // If the user cancels, relativePath stays empty and that empty path is still checked
-            // and stored below.
+            // If the user cancels, the voxel chosen before and its check stay as they are.
             if (PathUI.bFileOpen(null, _("Open Ixritra Voxel File"), FileFilters.Voxel, voxelPath, ref voxelPath))
             {
                 relativePath = FileUtil.GetRelativePath(voxelPath);
+            }
+            else
+            {
+                return;
             }
 
             bool bValid = true;
