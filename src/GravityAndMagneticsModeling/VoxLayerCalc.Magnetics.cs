@@ -34,7 +34,7 @@ namespace Ixritra.GravityAndMagneticsModeling
                 if (CSYS.iFileExist(ResultGridFileName) == 1)
                 {
                     // The grid's companion xml file goes with it.
-                    CSYS.iDeleteGridFile(ResultGridFileName);
+                    UtilityMethods.DeleteFile(ResultGridFileName);
                 }
             }
         }

@@ -690,6 +690,11 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             }
                         }
                     }
+
+                    // The magnetics plane and the time-model check below take the top surface's
+                    // own range, which the draped check above does not read.
+                    CIMU.GridStatExt(sGrd1, 1, ref iItems, ref iDummies, ref rMin, ref rMax, ref rMean, ref rStddev);
+                    rTopSurfMin = rMin;
                 }
                 else
                 {
@@ -709,11 +714,6 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                         LogS(hLogWA);
                     }
                 }
-
-                // The magnetics plane and the time-model check below take the top surface's own
-                // range, which the draped check above does not read.
-                CIMU.GridStatExt(sGrd1, 1, ref iItems, ref iDummies, ref rMin, ref rMax, ref rMean, ref rStddev);
-                rTopSurfMin = rMin;
 
                 if (rMax > rMZref && iMYes == 1)
                 {
