@@ -8,7 +8,7 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J1-J3: the forward calculation of a layered model (gravity, draped or not; magnetics), the
+    /// The forward calculation of a layered model (gravity, draped or not; magnetics), the
     /// diagnostic sub-model runs and the voxel-layer flag; the Parker/Pearson split rule.
     /// </summary>
     public class ForwardCalcTests : GxTest

@@ -10,7 +10,7 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J16, J17: blocks or horizons of 2D profile models to a geostring file, a block to an XYZ file.
+    /// Blocks or horizons of 2D profile models to a geostring file, a block to an XYZ file.
     /// </summary>
     public class Gms2dTests : GxTest
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J14: the model consistency check (GMS3CHECK), in batch mode.
+    /// The model consistency check (GMS3CHECK), in batch mode.
     /// </summary>
     public class ModelCheckerTests : GxTest
     {

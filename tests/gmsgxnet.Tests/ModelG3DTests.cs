@@ -5,7 +5,7 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J7, J8: save the model (Save As, Save, Save and backup) and discard its changes.
+    /// Save the model (Save As, Save, Save and backup) and discard its changes.
     /// </summary>
     public class ModelG3DTests : GxTest
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J11, J12: gravity (GBox) and magnetics (MBox) of a rectangular prism on a grid.
+    /// Gravity (GBox) and magnetics (MBox) of a rectangular prism on a grid.
     /// </summary>
     public class PrismTests : GxTest
     {

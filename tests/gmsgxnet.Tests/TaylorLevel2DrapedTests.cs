@@ -7,7 +7,7 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J6: the expand-and-fill parameters dialog; J5: Taylor level-to-draped continuation and its
+    /// The expand-and-fill parameters dialog; Taylor level-to-draped continuation and its
     /// ExpFill button.
     /// </summary>
     public class TaylorLevel2DrapedTests : GxTest

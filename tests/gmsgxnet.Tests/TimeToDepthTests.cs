@@ -6,7 +6,7 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J13: time-to-depth model conversion.
+    /// Time-to-depth model conversion.
     /// </summary>
     public class TimeToDepthTests : GxTest
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Gmsgxnet.Tests
 {
     /// <summary>
-    /// J1, J9, J10, J15: a voxel layer in the forward calculation, a voxel checked against the
+    /// A voxel layer in the forward calculation, a voxel checked against the
     /// model and chosen for a layer, and voxel layers cut out of the model's cross-section.
     /// </summary>
     public class VoxelTests : GxTest
