@@ -161,7 +161,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                         LSThUndo = CLST.Create(1024);
                         iNGrids = CSYS.iGetInt(_n("GMS3CHECK"), _n("NBU"));
 
-                        if (iNGrids == -2147483647)
+                        if (iNGrids == CSYS.iDUMMY)
                             iNGrids = 0;
 
                         for (j = 0; j < iNGrids; j++)
@@ -257,7 +257,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 //		Fetch the model parameters
                 iNsurf = CSYS.iGetInt(_n("NGA_3MODEL"), _n("NLAYERS"));
 
-                if (iNsurf <= 0 || iNsurf == -2147483647)
+                if (iNsurf <= 0 || iNsurf == CSYS.iDUMMY)
                 {
                     iNsurf = CSYS.iGetInt(_n("NGA_3MODEL"), _n("NSURF"));
                 }
@@ -439,7 +439,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                         }
 
-                        if (iNumDens == -2147483647 || iNumDens <= 0)
+                        if (iNumDens == CSYS.iDUMMY || iNumDens <= 0)
                         {
                             __sTemp = string.Format(_("** WARNING! ** Grid: {0} is a VDD layer, but no Density/Depth table is defined for the model.{1}"), sGrd1, Environment.NewLine);
                             LogS(hLogWA);

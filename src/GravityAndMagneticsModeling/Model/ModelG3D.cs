@@ -193,10 +193,10 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
             // CompareREG see the key.
             reg.SetInt(string.Format(_n("{0}.NUMDENS"), groupName), nDens);
 
-            // -2147483647 is the integer dummy that the parameter store returns when NUMDENS is
+            // CSYS.iDUMMY is the integer dummy that the parameter store returns when NUMDENS is
             // unset. Skipping it avoids a huge loop. A count of zero or less copies no DDOFF/DDRHO
             // entries.
-            if (nDens > 0 && nDens != -2147483647)
+            if (nDens > 0 && nDens != CSYS.iDUMMY)
             {
                 // Entries are written flat under the names NGA_3DDTAB.DDOFF[i] and
                 // NGA_3DDTAB.DDRHO[i], with i running from 0 to nDens-1, so they look like
@@ -1244,10 +1244,10 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
             }
 
             double zbottom = CSYS.rGetReal(_n("NGA_3MODEL"), _n("ZBOTTOM"));
-            // A ZBOTTOM equal to -1.0E32 is treated as missing. The check runs before the
+            // A ZBOTTOM equal to CSYS.rDUMMY is treated as missing. The check runs before the
             // expression is built, so that the value never ends up as a bound in the clip
             // expression.
-            if (zbottom == -1.0E32)
+            if (zbottom == CSYS.rDUMMY)
             {
                 throw new ApplicationException(_("Parameter specifying Z bottom not found or has dummy value."));
             }
