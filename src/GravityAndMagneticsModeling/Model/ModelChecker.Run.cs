@@ -50,7 +50,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
         /// </summary>
         private void LogS(CWA wa)
         {
-            wa.Puts(__sTemp);
+            wa.Puts(sMessage);
         }
 
         /// <summary>

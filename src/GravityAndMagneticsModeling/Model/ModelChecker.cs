@@ -101,7 +101,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
         private int iIdxHasGeographicProjection = 0;
         private int iIsGDraped = 0;
-        private string __sTemp;
+        private string sMessage;
 
         #endregion
 
@@ -343,8 +343,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                 if (CSYS.iFileExist(sTemp) != 1)
                 {
-                    __sTemp = string.Format(_("Model index grid: {0} Does not exist"), sTemp);
-                    CSYS.Abort(__sTemp);
+                    sMessage = string.Format(_("Model index grid: {0} Does not exist"), sTemp);
+                    CSYS.Abort(sMessage);
                 }
 
                 IMGhIdx = CIMG.CreateFile(5, sIdx, 0); ;
@@ -356,8 +356,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                 if (iIdxHasGeographicProjection == 1)
                 {
-                    __sTemp = string.Format(_("Index grid: {0} has Geographic projection {1} Degrees may not be used as model length units"), sIdx, Environment.NewLine);
-                    CSYS.Abort(__sTemp);
+                    sMessage = string.Format(_("Index grid: {0} has Geographic projection {1} Degrees may not be used as model length units"), sIdx, Environment.NewLine);
+                    CSYS.Abort(sMessage);
                 }
 
                 GRID2LST(_n("GOBS"));
@@ -385,7 +385,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                 //
                 //	log errors in model logic
-                __sTemp = string.Format(_("{0} ========== Model Logic Checks======= {0}"), Environment.NewLine);
+                sMessage = string.Format(_("{0} ========== Model Logic Checks======= {0}"), Environment.NewLine);
                 LogS(hLogWA);
 
                 iNoSurf = 0;
@@ -399,7 +399,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                     if (CSYS.iFileExist(sGrd1) != 1)
                     {
-                        __sTemp = string.Format(_("** ERROR! **  Surface grid file does not exist: {0}{1} "), sGrd1, Environment.NewLine);
+                        sMessage = string.Format(_("** ERROR! **  Surface grid file does not exist: {0}{1} "), sGrd1, Environment.NewLine);
                         LogS(hLogWA);
                         iNoSurf = 1;
                         CSTR.IStrcpy(ref sMissingSurface, sGrd1);
@@ -426,14 +426,14 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             }
                             else
                             {
-                                __sTemp = string.Format(_("** WARNING! **  Vertical Density Distribution Reference grid does not exist: {0} {1}"), sTemp, Environment.NewLine);
+                                sMessage = string.Format(_("** WARNING! **  Vertical Density Distribution Reference grid does not exist: {0} {1}"), sTemp, Environment.NewLine);
                                 LogS(hLogWA);
                                 iErrCount += 1;
                             }
                         }
                         else
                         {
-                            __sTemp = string.Format(_("** WARNING **  Grid: {0} is a VDD layer, but no Density/Depth Reference grid has been specified. {1} "), sGrd1, Environment.NewLine);
+                            sMessage = string.Format(_("** WARNING **  Grid: {0} is a VDD layer, but no Density/Depth Reference grid has been specified. {1} "), sGrd1, Environment.NewLine);
                             LogS(hLogWA);
                             iErrCount += 1;
 
@@ -441,7 +441,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                         if (iNumDens == CSYS.iDUMMY || iNumDens <= 0)
                         {
-                            __sTemp = string.Format(_("** WARNING! ** Grid: {0} is a VDD layer, but no Density/Depth table is defined for the model.{1}"), sGrd1, Environment.NewLine);
+                            sMessage = string.Format(_("** WARNING! ** Grid: {0} is a VDD layer, but no Density/Depth table is defined for the model.{1}"), sGrd1, Environment.NewLine);
                             LogS(hLogWA);
                             iErrCount += 1;
                         }
@@ -459,7 +459,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             }
                             else
                             {
-                                __sTemp = string.Format(_("** WARNING! **  Lateral Density Distribution grid does not exist: {0} {1} "), sGrd, Environment.NewLine);
+                                sMessage = string.Format(_("** WARNING! **  Lateral Density Distribution grid does not exist: {0} {1} "), sGrd, Environment.NewLine);
                                 LogS(hLogWA);
                                 iErrCount += 1;
                             }
@@ -467,7 +467,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                         else
                         {
                             STokI2(iErrCount, 3);
-                            __sTemp = string.Format(_("** WARNING! ** Grid: {0} is an LDD layer, but no Lateral Density grid has been specified.{1}"), sGrd1, Environment.NewLine);
+                            sMessage = string.Format(_("** WARNING! ** Grid: {0} is an LDD layer, but no Lateral Density grid has been specified.{1}"), sGrd1, Environment.NewLine);
                             LogS(hLogWA);
                             iErrCount += 1;
                         }
@@ -484,7 +484,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             }
                             else
                             {
-                                __sTemp = string.Format(_("** WARNING! **  Lateral Susceptibility Distribution grid does not exist: {0} {1}"), sGrd, Environment.NewLine);
+                                sMessage = string.Format(_("** WARNING! **  Lateral Susceptibility Distribution grid does not exist: {0} {1}"), sGrd, Environment.NewLine);
                                 LogS(hLogWA);
                                 iErrCount += 1;
                             }
@@ -492,7 +492,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                         else
                         {
                             STokI2(iErrCount, 3);
-                            __sTemp = string.Format(_("** WARNING! ** Grid: {0} is an LSD layer, but no Lateral Susceptibility grid has been specified.{1}"), sGrd1, Environment.NewLine);
+                            sMessage = string.Format(_("** WARNING! ** Grid: {0} is an LSD layer, but no Lateral Susceptibility grid has been specified.{1}"), sGrd1, Environment.NewLine);
                             LogS(hLogWA);
                             iErrCount += 1;
                         }
@@ -501,12 +501,12 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 if (iNoSurf == 1)
                 {
                     hLogWA.Dispose();
-                    __sTemp = string.Format(_("At least one surface grid does not exist: {0}\r\nPlease see log file: {1} for details. {2}"), sMissingSurface, sLogfile, Environment.NewLine);
-                    CSYS.Abort(__sTemp);
+                    sMessage = string.Format(_("At least one surface grid does not exist: {0}\r\nPlease see log file: {1} for details. {2}"), sMissingSurface, sLogfile, Environment.NewLine);
+                    CSYS.Abort(sMessage);
                 }
                 // Main TASK : check grid conformity
 
-                __sTemp = string.Format(_("{0} ========== Grid Conformity Checks ================= {0}"), Environment.NewLine);
+                sMessage = string.Format(_("{0} ========== Grid Conformity Checks ================= {0}"), Environment.NewLine);
                 LogS(hLogWA);
                 iNGrids = LSThGrids.iSize();
                 for (j = 0; j < iNGrids; j++)
@@ -514,21 +514,21 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     LSThGrids.GtItem(0, j, ref sSurfPar);
                     LSThGrids.GtItem(1, j, ref sGrd1);
                     CSYS.ProgUpdateL(j, iNGrids);
-                    __sTemp = string.Format(_("Checking {0}{1}: {2} "), string.Empty, sSurfPar, sGrd1);
+                    sMessage = string.Format(_("Checking {0}{1}: {2} "), string.Empty, sSurfPar, sGrd1);
                     LogS(hLogWA);
 
                     i = Gms3ChkImg(sGrd1);
                     if (i == -1)
                     {
-                        __sTemp = string.Format(_("GMS3CHECK: Fatal error in GMS3CHKIMG checking: {0} "), sGrd1);
-                        CSYS.Abort(__sTemp);
+                        sMessage = string.Format(_("GMS3CHECK: Fatal error in GMS3CHKIMG checking: {0} "), sGrd1);
+                        CSYS.Abort(sMessage);
                     }
 
                     switch (i)
                     {
                         case 0:
                             //			{ case = kIMG_MATCH }
-                            __sTemp = string.Format(_(" Ok {0}"), Environment.NewLine);
+                            sMessage = string.Format(_(" Ok {0}"), Environment.NewLine);
                             LogS(hLogWA);
                             break;
                         case 1:
@@ -542,7 +542,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             //
                             //			   NOTE: The above cases do not include kIMG_ROTATION which results in case 4: {0 - error!}
 
-                            __sTemp = _("**WARNING! ** ");
+                            sMessage = _("**WARNING! ** ");
                             LogS(hLogWA);
                             GMS3CHKIMG_GETERR(sGrd1, i);
                             LogS(hLogWA);
@@ -550,17 +550,17 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                             if (CSTR.iStrcmp(sSurfPar, _n("IDX"), 0) == 0)
                             {
-                                __sTemp = string.Format(_("The index grid: {0} Does not match the model.{1}As the index grid is the source of the model parameters, this means {1} that something is seriously wrong. Try running GMS3MDEF again.{1}"), sGrd1, Environment.NewLine);
+                                sMessage = string.Format(_("The index grid: {0} Does not match the model.{1}As the index grid is the source of the model parameters, this means {1} that something is seriously wrong. Try running GMS3MDEF again.{1}"), sGrd1, Environment.NewLine);
                                 LogS(hLogWA);
                                 hLogWA.Dispose();
-                                CSYS.Abort(__sTemp);
+                                CSYS.Abort(sMessage);
                             }
 
                             if (CSYS.iInteractive() != 1)
                                 break;
 
-                            __sTemp = string.Format(_("{0} does not conform to the index grid! Do you want to make it coincident?"), sGrd1);
-                            iAnswer = CSYS.iDisplayQuestion(_("GMS3CHECK.GX"), __sTemp);
+                            sMessage = string.Format(_("{0} does not conform to the index grid! Do you want to make it coincident?"), sGrd1);
+                            iAnswer = CSYS.iDisplayQuestion(_("GMS3CHECK.GX"), sMessage);
 
                             if (iAnswer != 1)
                                 break;
@@ -568,7 +568,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             if (i == 5)
                             { // kIMG_ORIENTATION
                                 CIMU.GridTrns(sGrd1, 0);
-                                __sTemp = string.Format(_("{0} aligned with index grid: {1} {2} "), sGrd1, sIdx, Environment.NewLine);
+                                sMessage = string.Format(_("{0} aligned with index grid: {1} {2} "), sGrd1, sIdx, Environment.NewLine);
                                 LogS(hLogWA);
                                 break;
                             }
@@ -582,9 +582,9 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             }
 
                             CSYS.GtString(_n(""), "OUT", ref sZout);
-                            __sTemp = string.Format(_("{0} aligned with index grid: {1} {2} "), sGrd1, sIdx, Environment.NewLine);
+                            sMessage = string.Format(_("{0} aligned with index grid: {1} {2} "), sGrd1, sIdx, Environment.NewLine);
                             LogS(hLogWA);
-                            __sTemp = string.Format(_("resulting in new grid:{0} {1} "), sZout, Environment.NewLine);
+                            sMessage = string.Format(_("resulting in new grid:{0} {1} "), sZout, Environment.NewLine);
                             LogS(hLogWA);
 
                             CSTR.IStrcpy(ref sGrd1, sZout);
@@ -599,7 +599,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             break;
                         case 4:
                             //			{case = kIMG_ROTATION 
-                            __sTemp = _("**ERROR! ** ");
+                            sMessage = _("**ERROR! ** ");
                             LogS(hLogWA);
                             GMS3CHKIMG_GETERR(sGrd1, i);
                             LogS(hLogWA);
@@ -609,7 +609,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             break;
                         case 6:
                             //			{case = kIMG_DUMMIES
-                            __sTemp = _("**WARNING! ** ");
+                            sMessage = _("**WARNING! ** ");
                             LogS(hLogWA);
                             GMS3CHKIMG_GETERR(sGrd1, i);
                             LogS(hLogWA);
@@ -621,11 +621,11 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                         case 7:
                         case 8:
                             //			{case = kIMG_NAME | kIMG_NOFILE
-                            __sTemp = _("**WARNING! ** GMS3Check: Program logic error. ");
+                            sMessage = _("**WARNING! ** GMS3Check: Program logic error. ");
                             LogS(hLogWA);
                             GMS3CHKIMG_GETERR(sGrd1, i);
                             LogS(hLogWA);
-                            __sTemp = string.Format(_("Things are probably OK, but we'd like to know about this {0}"), Environment.NewLine);
+                            sMessage = string.Format(_("Things are probably OK, but we'd like to know about this {0}"), Environment.NewLine);
                             LogS(hLogWA);
                             iErrCount += 1;
 
@@ -634,9 +634,9 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             if (i != 0)
                             {
                                 //			case else
-                                __sTemp = string.Format(_("**WARNING! ** GMS3Check: Unknown error code from Gms3GhkIMG() {0}"), Environment.NewLine);
+                                sMessage = string.Format(_("**WARNING! ** GMS3Check: Unknown error code from Gms3GhkIMG() {0}"), Environment.NewLine);
                                 LogS(hLogWA);
-                                __sTemp = string.Format(_("Things are probably OK, but we'd like to know about this {0}"), Environment.NewLine);
+                                sMessage = string.Format(_("Things are probably OK, but we'd like to know about this {0}"), Environment.NewLine);
                                 LogS(hLogWA);
                                 iErrCount += 1;
 
@@ -648,7 +648,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 //
                 //	log errors in surfaces wrt rGZref, rMZref, rZBottom	
                 // ============================================================================================================
-                __sTemp = string.Format(_("{0} ========== Check top surface against Observation planes ======== {0}"), Environment.NewLine);
+                sMessage = string.Format(_("{0} ========== Check top surface against Observation planes ======== {0}"), Environment.NewLine);
                 LogS(hLogWA);
                 LSThSurfs.GtItem(1, 0, ref sGrd1);
 
@@ -658,7 +658,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     {
                         if (CSTR.iStrcmp(sGrd1, sGTargetSurface, 0) == 0)
                         {
-                            __sTemp = string.Format(_("{0} OK wrt Surfaces identical {1}"), sGrd1, Environment.NewLine);
+                            sMessage = string.Format(_("{0} OK wrt Surfaces identical {1}"), sGrd1, Environment.NewLine);
                             LogS(hLogWA);
                         }
                         else
@@ -680,12 +680,12 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             {
                                 iErrCount += 1;
                                 STokI2(iErrCount, 3);
-                                __sTemp = string.Format(_("- Warning 112: Grid: {0} crosses the plane of Draped Surface: {1} {2}"), sGrd1, sGTargetSurface, Environment.NewLine);
+                                sMessage = string.Format(_("- Warning 112: Grid: {0} crosses the plane of Draped Surface: {1} {2}"), sGrd1, sGTargetSurface, Environment.NewLine);
                                 LogS(hLogWA);
                             }
                             else
                             {
-                                __sTemp = string.Format(_("{0} OK wrt GTargetSurface {1}"), sGrd1, Environment.NewLine);
+                                sMessage = string.Format(_("{0} OK wrt GTargetSurface {1}"), sGrd1, Environment.NewLine);
                                 LogS(hLogWA);
                             }
                         }
@@ -705,12 +705,12 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     {
                         iErrCount += 1;
                         STokI2(iErrCount, 3);
-                        __sTemp = string.Format(_("- Warning 112: Grid: {0} crosses the plane of Gravity Observations{1}"), sGrd1, Environment.NewLine);
+                        sMessage = string.Format(_("- Warning 112: Grid: {0} crosses the plane of Gravity Observations{1}"), sGrd1, Environment.NewLine);
                         LogS(hLogWA);
                     }
                     else
                     {
-                        __sTemp = string.Format(_("{0} OK wrt GZref {1}"), sGrd1, Environment.NewLine);
+                        sMessage = string.Format(_("{0} OK wrt GZref {1}"), sGrd1, Environment.NewLine);
                         LogS(hLogWA);
                     }
                 }
@@ -719,12 +719,12 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 {
                     iErrCount += 1;
                     STokI2(iErrCount, 3);
-                    __sTemp = string.Format(_("- Warning 112: Grid: {0} crosses the plane of Magnetics Observations{1}"), sGrd1, Environment.NewLine);
+                    sMessage = string.Format(_("- Warning 112: Grid: {0} crosses the plane of Magnetics Observations{1}"), sGrd1, Environment.NewLine);
                     LogS(hLogWA);
                 }
                 else
                 {
-                    __sTemp = string.Format(_("{0} OK wrt MZref {1}"), sGrd1, Environment.NewLine);
+                    sMessage = string.Format(_("{0} OK wrt MZref {1}"), sGrd1, Environment.NewLine);
                     LogS(hLogWA);
                 }
 
@@ -732,7 +732,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 //
                 //	log errors in surfaces wrt rZBottom	
                 // ============================================================================================================
-                __sTemp = string.Format(_("{0} ========== Check bottom surface against ZBottom ======= {0}"), Environment.NewLine);
+                sMessage = string.Format(_("{0} ========== Check bottom surface against ZBottom ======= {0}"), Environment.NewLine);
                 LogS(hLogWA);
                 LSThSurfs.GtItem(1, LSThSurfs.iSize() - 1, ref sGrd1);
                 CIMU.GridStatExt(sGrd1, 1, ref iItems, ref iDummies, ref rMin, ref rMax, ref rMean, ref rStddev);
@@ -742,12 +742,12 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 {
                     iErrCount += 1;
                     STokI2(iErrCount, 3);
-                    __sTemp = string.Format(_("- Warning 113: Grid: {0} extends below the base of the model{1}"), sGrd1, Environment.NewLine);
+                    sMessage = string.Format(_("- Warning 113: Grid: {0} extends below the base of the model{1}"), sGrd1, Environment.NewLine);
                     LogS(hLogWA);
                 }
                 else
                 {
-                    __sTemp = string.Format(_("{0} OK wrt ZBottom {1}"), sGrd1, Environment.NewLine);
+                    sMessage = string.Format(_("{0} OK wrt ZBottom {1}"), sGrd1, Environment.NewLine);
                     LogS(hLogWA);
                 }
 
@@ -755,19 +755,19 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 //
                 //	log errors in surfaces of time model if any are -<0
                 // ============================================================================================================
-                __sTemp = string.Format(_("{0} ========== Check for negatives in time model ======= {0}"), Environment.NewLine);
+                sMessage = string.Format(_("{0} ========== Check for negatives in time model ======= {0}"), Environment.NewLine);
                 LogS(hLogWA);
                 if (iType == 1)
                 {
-                    __sTemp = string.Format(_(" OK... not a time model in the first place {0}"), Environment.NewLine);
+                    sMessage = string.Format(_(" OK... not a time model in the first place {0}"), Environment.NewLine);
                     LogS(hLogWA);
                 }
                 else if (rTopSurfMin < 0 || rBottomSurfMin < 0 || rZBottom < 0)
                 {
-                    __sTemp = string.Format(_("TIME model with negative horizons or bottom.{0}This is not allowed and will cause subsequent checks to fail{0}Perhaps this is really a DEPTH model and its type has been accidently changed?{0}"), Environment.NewLine);
+                    sMessage = string.Format(_("TIME model with negative horizons or bottom.{0}This is not allowed and will cause subsequent checks to fail{0}Perhaps this is really a DEPTH model and its type has been accidently changed?{0}"), Environment.NewLine);
                     LogS(hLogWA);
                     hLogWA.Dispose();
-                    CSYS.Abort(__sTemp);
+                    CSYS.Abort(sMessage);
                 }
 
 
@@ -775,7 +775,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 //
                 //	log errors in surfaces crossing
                 // ============================================================================================================
-                __sTemp = string.Format(_("{0} ========== Crossed Surfaces Checks ======= {0}"), Environment.NewLine);
+                sMessage = string.Format(_("{0} ========== Crossed Surfaces Checks ======= {0}"), Environment.NewLine);
                 LogS(hLogWA);
                 for (iSurf = 1; iSurf < iNsurf; )
                 {		// check the top of each surface against the base of the one above it
@@ -790,7 +790,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     SURF_PAR(iSurf); //Expands the macro
                     CSYS.GtString(_n("NGA_E3GRID"), sSurfPar, ref sGrd2);
 
-                    __sTemp = string.Format(_("     {0} and {1} {2}"), sGrd1, sGrd2, Environment.NewLine);
+                    sMessage = string.Format(_("     {0} and {1} {2}"), sGrd1, sGrd2, Environment.NewLine);
                     LogS(hLogWA);
 
                     hGrd1IMG = CIMG.CreateFile(5, sGrd1, 2);
@@ -822,7 +822,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             iFixMode = CSYS.iGetInt(_n("NGA_3CHECK"), _n("IFIXMODE"));
                             if (iFixMode == 0)
                             {
-                                __sTemp = string.Format(_("Crossed surfaces NOT fixed {0}"), Environment.NewLine);
+                                sMessage = string.Format(_("Crossed surfaces NOT fixed {0}"), Environment.NewLine);
                                 LogS(hLogWA);
                             }
                             else
@@ -831,14 +831,14 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                                 {
                                     sExp = _n("");
                                     CSTR.IStrcpy(ref sGrd, sGrd2);
-                                    __sTemp = string.Format(_("{0}Lower grid clipped at upper grid{0}"), Environment.NewLine);
+                                    sMessage = string.Format(_("{0}Lower grid clipped at upper grid{0}"), Environment.NewLine);
                                 }
 
                                 if (iFixMode == ClipToLower)
                                 {
                                     sExp = _n("");
                                     CSTR.IStrcpy(ref sGrd, sGrd1);
-                                    __sTemp = string.Format(_("{0}Upper grid clipped at Lower grid{0}"), Environment.NewLine);
+                                    sMessage = string.Format(_("{0}Upper grid clipped at Lower grid{0}"), Environment.NewLine);
                                 }
 
 
@@ -850,13 +850,13 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                                     BackupGeoFile(sGrd, ref sGrdBackup);
                                     //store path to saved grd and gst to be used as Undo grids and gsts
                                     CSYS.SetString(_n("GMS3CHECK"), _n("GRDBACKUP"), sGrdBackup);
-                                    __sTemp = string.Format(_("{0}Copied to Ixritra Temp Directory.{0}"), Environment.NewLine);
+                                    sMessage = string.Format(_("{0}Copied to Ixritra Temp Directory.{0}"), Environment.NewLine);
                                     LogS(hLogWA);
                                 }
 
                                 else
                                 {
-                                    __sTemp = string.Format(_("{0}{1} Already backed up.{0}"), Environment.NewLine, sGrd);
+                                    sMessage = string.Format(_("{0}{1} Already backed up.{0}"), Environment.NewLine, sGrd);
                                     LogS(hLogWA);
                                 }
 
@@ -950,17 +950,17 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     hLogWA.NewLine();
                     if (iErrCount == 1)
                     {
-                        __sTemp = string.Format(_("{0} Error reported in Logfile"), iErrCount);
-                        hLogWA.Puts(__sTemp);
+                        sMessage = string.Format(_("{0} Error reported in Logfile"), iErrCount);
+                        hLogWA.Puts(sMessage);
                         hLogWA.NewLine();
-                        CSYS.DisplayMessage(_("GMS3CHECK"), __sTemp);
+                        CSYS.DisplayMessage(_("GMS3CHECK"), sMessage);
                     }
                     else
                     {
-                        __sTemp = string.Format(_("{0} Errors reported in Logfile"), iErrCount);
-                        hLogWA.Puts(__sTemp);
+                        sMessage = string.Format(_("{0} Errors reported in Logfile"), iErrCount);
+                        hLogWA.Puts(sMessage);
                         hLogWA.NewLine();
-                        CSYS.DisplayMessage(_("GMS3CHECK"), __sTemp);
+                        CSYS.DisplayMessage(_("GMS3CHECK"), sMessage);
                     }
                 }
 
@@ -1026,38 +1026,38 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
         private void GMS3CHKIMG_GETERR(String gridName, int errorNumber)
         {
-            __sTemp = gridName;
+            sMessage = gridName;
             switch (errorNumber)
             {
                 case 1:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid dimensions do not match model"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid dimensions do not match model"), Environment.NewLine);
                     break;
                 case 2:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid cell size does not match model"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid cell size does not match model"), Environment.NewLine);
                     break;
                 case 3:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid origin does not match model"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid origin does not match model"), Environment.NewLine);
                     break;
                 case 4:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid rotation angle does not match model"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid rotation angle does not match model"), Environment.NewLine);
                     break;
                 case 5:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid orientation (kx) does not match model"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid orientation (kx) does not match model"), Environment.NewLine);
                     break;
                 case 6:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid contains dummies"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid contains dummies"), Environment.NewLine);
                     break;
                 case 7:
-                    __sTemp = string.Format(_("{0}{1}"), _("No grid name specified"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}"), _("No grid name specified"), Environment.NewLine);
                     break;
                 case 8:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid does not exist"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid does not exist"), Environment.NewLine);
                     break;
                 case 9:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid projection does not match index grid"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid projection does not match index grid"), Environment.NewLine);
                     break;
                 case 10:
-                    __sTemp = string.Format(_("{0}{1}{2}"), __sTemp, _(": Grid horizontal units do not match index grid"), Environment.NewLine);
+                    sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid horizontal units do not match index grid"), Environment.NewLine);
                     break;
             }
         }
