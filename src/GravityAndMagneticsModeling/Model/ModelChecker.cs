@@ -93,7 +93,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
         private CIMG hGrd1IMG = null, hGrd2IMG = null, hGrdTmpIMG = null;
 
-        private CIEXP IEXP0 = null;
+        private CIEXP hIEXP = null;
 
         private CIMG IMGhIdx = null;
 
@@ -107,12 +107,12 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
 
 
-        private void GRID2LST(String NAME)
+        private void GRID2LST(String sKey)
         {
-            if (CSYS.iExistString("NGA_E3GRID", NAME) == 1)
+            if (CSYS.iExistString("NGA_E3GRID", sKey) == 1)
             {
-                CSYS.GtString("NGA_E3GRID", NAME, ref sTemp);
-                LSThGrids.AddItem(NAME, sTemp);
+                CSYS.GtString("NGA_E3GRID", sKey, ref sTemp);
+                LSThGrids.AddItem(sKey, sTemp);
             }
 
         }
@@ -338,7 +338,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 else
                 {
                     CSYS.GtString(_n("NGA_E3GRID"), _n("IDX"), ref sTemp);
-                    LSThGrids.AddItem((_n("IDX")), sTemp);
+                    LSThGrids.AddItem(_n("IDX"), sTemp);
                 }
 
                 if (CSYS.iFileExist(sTemp) != 1)
@@ -347,7 +347,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                     CSYS.Abort(sMessage);
                 }
 
-                IMGhIdx = CIMG.CreateFile(5, sIdx, 0); ;
+                IMGhIdx = CIMG.CreateFile(5, sIdx, 0);
                 IPJhIdx = CIPJ.Create();
                 IMGhIdx.GetIPJ(IPJhIdx);
                 IMGhIdx.Dispose();
@@ -862,10 +862,10 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                                 hGrd1IMG = CIMG.CreateFile(5, sGrd1, 2);
                                 hGrd2IMG = CIMG.CreateFile(5, sGrd2, 2);
-                                IEXP0 = CIEXP.Create();
-                                IEXP0.AddGrid(hGrd1IMG, "G1");
-                                IEXP0.AddGrid(hGrd2IMG, "G2");
-                                IEXP0.DoFormula(sExp, 256);
+                                hIEXP = CIEXP.Create();
+                                hIEXP.AddGrid(hGrd1IMG, "G1");
+                                hIEXP.AddGrid(hGrd2IMG, "G2");
+                                hIEXP.DoFormula(sExp, 256);
                                 hGrd1IMG.Dispose();
                                 hGrd2IMG.Dispose();
 
@@ -891,9 +891,9 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
                                 //		Perhaps a display is necessary...
                                 iVal = GridInModel(sGrd);
-                                if (iVal == 2 || iVal == 5 || iVal == 3)
+                                if (iVal == GIM_SURF || iVal == GIM_DDREF || iVal == GIM_ANOM)
                                 {
-                                    if (iVal == 3)
+                                    if (iVal == GIM_ANOM)
                                         CSYS.SetString(_n("GMS3DISPLAY"), _n("SURF_0"), sGrd);
 
                                     else
@@ -1011,8 +1011,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 if (hGrdTmpIMG != null)
                     hGrdTmpIMG.Dispose();
 
-                if (IEXP0 != null)
-                    IEXP0.Dispose();
+                if (hIEXP != null)
+                    hIEXP.Dispose();
 
                 if (IMGhIdx != null)
                     IMGhIdx.Dispose();
