@@ -152,23 +152,23 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
             // is restored.
             int iItems = internalReg.iEntries();
 
-            string section = string.Empty;
-            string name = string.Empty;
+            string entryName = string.Empty;
+            string value = string.Empty;
 
             for (int i = 0; i < iItems; i++)
             {
-                internalReg.GetOne(i, ref section, ref name);
+                internalReg.GetOne(i, ref entryName, ref value);
                 // Stored names have the form "section.key", so splitting on '.' gives the section
                 // and the key. Any entry that does not split into exactly two parts is skipped, so
                 // a section or key holding a dot would never be written back.
-                string[] s = section.Split('.');
+                string[] parts = entryName.Split('.');
 
-                if (s.Length == 2)
+                if (parts.Length == 2)
                 {
                     // Every value is written back as a string, including the ones that were found
                     // by an int or real existence check. The settings are restored in entry order
                     // of the memento store.
-                    CSYS.SetString(s[0], s[1], name);
+                    CSYS.SetString(parts[0], parts[1], value);
                 }
             }
         }
