@@ -406,13 +406,13 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
         /// <returns>The density voxel name corresponding to a given layer.</returns>
         public static string LayerDensityVoxelFileName(int iLayer)
         {
-            string key = (String.Format(_n(_n("DENVOXEL_{0}")), iLayer.ToString()));
+            string key = String.Format(_n("DENVOXEL_{0}"), iLayer.ToString());
             return GetVoxelFileName(key);
         }
 
         public static string LayerSusceptibilityVoxelFileName(int iLayer)
         {
-            string key = (String.Format(_n(_n("SUSCVOXEL_{0}")), iLayer.ToString()));
+            string key = String.Format(_n("SUSCVOXEL_{0}"), iLayer.ToString());
             return GetVoxelFileName(key);
         }
 
@@ -689,7 +689,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                 GeoEngine.Core.GXNet.CIMU.GridST(GTargetSurfaceFileName(), st);
                 double dMin = st.rGetInfo(3);
                 double dMax = st.rGetInfo(4);
-                FlatGTarget = (dMin == dMax ? true : false);
+                FlatGTarget = (dMin == dMax);
                 if (FlatGTarget) { flatGTargetZ = dMin; }
             }
             finally
@@ -742,8 +742,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
         {
             ValidateLayerIndex(iLayer);
             string surfaceFile = LayerSurfaceFileName(iLayer);
-            CPG layerSurface = GetPG(surfaceFile);
-            return layerSurface;
+            return GetPG(surfaceFile);
         }
 
         public static CPG GetPG(string sFileName)
@@ -761,8 +760,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
         public static CIMG GetIMG(string sFileName)
         {
             //Create IMG for reading the file
-            CIMG img = CIMG.CreateFile(5, sFileName, 0);
-            return img;
+            return CIMG.CreateFile(5, sFileName, 0);
         }
 
         public static bool DrapedGravCalcFlagIsSet()
