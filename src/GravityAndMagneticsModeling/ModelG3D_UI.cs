@@ -126,9 +126,9 @@ namespace Ixritra.GravityAndMagneticsModeling
         else       
           dlgResult = DialogResult.Cancel;        
       }
-      catch (Exception Exception)
+      catch (Exception ex)
       {
-        CSYS.Abort(CreateGXFailureMessage(Exception.Message));        
+        CSYS.Abort(CreateGXFailureMessage(ex.Message));        
       }
 
       // did they press OK?
@@ -139,11 +139,11 @@ namespace Ixritra.GravityAndMagneticsModeling
         {
           Execute();
         }
-        catch (Exception Exception)
+        catch (Exception ex)
         {         
           // Exceptions with an empty message end the run without an abort message.
-          if (Exception.Message.Length > 0)         
-            CSYS.Abort(Exception.Message);          
+          if (ex.Message.Length > 0)         
+            CSYS.Abort(ex.Message);          
         }
       }
 
@@ -157,11 +157,11 @@ namespace Ixritra.GravityAndMagneticsModeling
       // Validation is repeated here because in non-interactive mode the OK handler never runs.
       if (!this.bValidateDialog(ref strINIError, false))      
         CSYS.Abort(strINIError);
-      string Name = "";
+      string modelName = "";
       // The group and parameter names here must match ModelG3Dini1.GroupName and the NAME string
       // parameter set in InitializeComponent, or the chosen file name is not found.
-      CSYS.GtString(TranslateForm._n("G3DSAVE"), TranslateForm._n("NAME"), ref Name);
-      Ixritra.GravityAndMagneticsModeling.Model.ModelG3D.SaveAs(Name);
+      CSYS.GtString(TranslateForm._n("G3DSAVE"), TranslateForm._n("NAME"), ref modelName);
+      Ixritra.GravityAndMagneticsModeling.Model.ModelG3D.SaveAs(modelName);
     }
 
     private void m_btnOK_Click(object sender, EventArgs e)
@@ -180,11 +180,11 @@ namespace Ixritra.GravityAndMagneticsModeling
         // dialog closes.
         ModelG3Dini1.SyncDiskToMatchCurrentControls();
       }
-      catch (System.Exception Exception)
+      catch (System.Exception ex)
       {
-        if (Exception.Message.Length > 0)
+        if (ex.Message.Length > 0)
         {
-          MessageBox.Show(Exception.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+          MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         CSYS.iClearErrAP();   // Forget about the OK
         // The dialog stays open after a failed save of the settings, so OK is never reported for
