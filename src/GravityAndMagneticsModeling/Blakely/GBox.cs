@@ -303,7 +303,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Blakely
         {
             string strInputGrid = "";
             // These are the units used when no input grid is given.
-            string strEmptyGrid = TranslateForm._n("m");
+            string strUnits = TranslateForm._n("m");
             fileEditControlInputGrid.GetFilePath(ref strInputGrid );
 
             if (string.IsNullOrEmpty(strInputGrid))
@@ -343,10 +343,10 @@ namespace Ixritra.GravityAndMagneticsModeling.Blakely
 
                 // find out what units the grid is in and update the UI
 
-                strEmptyGrid = GetInputGridUnits(strInputGrid);
+                strUnits = GetInputGridUnits(strInputGrid);
             }
 
-            UpdateUnits(strEmptyGrid);
+            UpdateUnits(strUnits);
 
         } // end of fileEditControlInputGrid_FileTextChanged (event handler)
 
