@@ -29,7 +29,7 @@ namespace Ixritra.GX.GMS2D
                 return null;
             }
 
-            List<string> distinctLists = new List<string>();
+            List<string> distinctNames = new List<string>();
             foreach (var model in gmsysModels)
             {
                 using (var gms = GMSys2D.Core.GMSModel.Open(model, GMSys2D.Core.GMSModel.OpenOption.ReadOnly))
@@ -45,9 +45,9 @@ namespace Ixritra.GX.GMS2D
                             {
                                 continue;
                             }
-                            if (!distinctLists.Contains(block.Name))
+                            if (!distinctNames.Contains(block.Name))
                             {
-                                distinctLists.Add(block.Name);
+                                distinctNames.Add(block.Name);
                             }
                         }
                     }
@@ -56,8 +56,8 @@ namespace Ixritra.GX.GMS2D
 
             // The result is sorted alphabetically, using the current culture's default string
             // order.
-            distinctLists.Sort();
-            return distinctLists;
+            distinctNames.Sort();
+            return distinctNames;
         }
 
         // Reference: https://msdn.microsoft.com/en-us/library/bb348436.aspx
@@ -89,9 +89,7 @@ namespace Ixritra.GX.GMS2D
 
                 // A null name hashes to 0, which is consistent with Equals treating two null names
                 // as equal.
-                int hashCode = block.Name == null ? 0 : block.Name.GetHashCode();
-
-                return hashCode;
+                return block.Name == null ? 0 : block.Name.GetHashCode();
             }
         }
 
@@ -103,7 +101,7 @@ namespace Ixritra.GX.GMS2D
                 return null;
             }
 
-            List<string> distinctLists = new List<string>();
+            List<string> distinctNames = new List<string>();
             foreach (var model in gmsysModels)
             {
                 using (var gms = GMSys2D.Core.GMSModel.Open(model, GMSys2D.Core.GMSModel.OpenOption.ReadOnly))
@@ -119,17 +117,17 @@ namespace Ixritra.GX.GMS2D
                             {
                                 continue;
                             }
-                            if (!distinctLists.Contains(horizon.Name))
+                            if (!distinctNames.Contains(horizon.Name))
                             {
-                                distinctLists.Add(horizon.Name);
+                                distinctNames.Add(horizon.Name);
                             }
                         }
                     }
                 }
             }
 
-            distinctLists.Sort();
-            return distinctLists;
+            distinctNames.Sort();
+            return distinctNames;
         }
 
         // Reference: https://msdn.microsoft.com/en-us/library/bb348436.aspx
@@ -161,9 +159,7 @@ namespace Ixritra.GX.GMS2D
 
                 // A null name hashes to 0, which is consistent with Equals treating two null names
                 // as equal.
-                int hashCode = horizon.Name == null ? 0 : horizon.Name.GetHashCode();
-
-                return hashCode;
+                return horizon.Name == null ? 0 : horizon.Name.GetHashCode();
             }
         }
 
