@@ -200,8 +200,7 @@ namespace Ixritra.GX.GMS2D
         {
             // The query is lazy: it reads the combo box and block list each time it is enumerated,
             // so it must be consumed while the model is still open.
-            IEnumerable<IGMSBlock> selectedBlocks = gms2dModel.BlockList.Where(c => c.Name == comboBoxControlSelectedBlock.CurrentValue());
-            return selectedBlocks;
+            return gms2dModel.BlockList.Where(c => c.Name == comboBoxControlSelectedBlock.CurrentValue());
         }
 
         private void WriteBlocksToXYZFile(IGMSModel gms2dModel, IEnumerable<IGMSBlock> blocks, double[] offsetsY)
@@ -230,12 +229,10 @@ namespace Ixritra.GX.GMS2D
 
                             foreach (double offsetY in offsetsY)
                             {
-                                double y = (double)offsetY;
-
                                 // The fixed box reaches 900000 model units from the origin on
                                 // every axis, so any block part beyond it is left out of the
                                 // polygons.
-                                Point3DPolylineList polygons = gms2dModel.GetPolygonsOfBlock(block, y, new Volume(-900000, -900000, -900000, 900000, 900000, 900000));
+                                Point3DPolylineList polygons = gms2dModel.GetPolygonsOfBlock(block, offsetY, new Volume(-900000, -900000, -900000, 900000, 900000, 900000));
 
                                 if ((polygons != null) && (polygons.Count > 0))
                                 {
@@ -568,9 +565,7 @@ namespace Ixritra.GX.GMS2D
                     return 0;
                 }
 
-                var hash = block.Name == null ? 0 : block.Name.GetHashCode();
-
-                return hash;
+                return block.Name == null ? 0 : block.Name.GetHashCode();
             }
         }
     }
