@@ -135,13 +135,13 @@ namespace Ixritra.GX.GMS2D
             {
                 var sectionId = CreateSection(stringFile, gms);
 
-                CreateshapesForBlocks(stringFile, cs, gms, sectionId);
+                CreateShapesForBlocks(stringFile, cs, gms, sectionId);
 
                 CreateShapesForHorizons(stringFile, cs, gms, sectionId);
             }
         }
 
-        void CreateshapesForBlocks(Core.IGeoString stringFile, Core.ICoordinateSystem cs, GMSys2D.Core.IGMSModel modelFile, Guid section)
+        void CreateShapesForBlocks(Core.IGeoString stringFile, Core.ICoordinateSystem cs, GMSys2D.Core.IGMSModel modelFile, Guid section)
         {
             if (blockNames == null)
             {
