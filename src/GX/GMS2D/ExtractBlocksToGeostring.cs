@@ -132,7 +132,7 @@ namespace Ixritra.GX.GMS2D
                         ControlErrorProvider.SetError(fileEditControlClipGrid, strINIError);
                         retVal = false;
                     }
-                    else if (!IsValidCoordinateSytem(cs, out reasonWhy))
+                    else if (!IsValidCoordinateSystem(cs, out reasonWhy))
                     {
                         strINIError = reasonWhy;
                         ControlErrorProvider.SetError(fileEditControlClipGrid, strINIError);
@@ -367,7 +367,7 @@ namespace Ixritra.GX.GMS2D
                     string reasonWhy;
                     // An invalid coordinate system only shows an error here. The area and labels
                     // are still filled in, and bValidateDialog later blocks the run.
-                    if (!IsValidCoordinateSytem(this.coordinateSystem, out reasonWhy))
+                    if (!IsValidCoordinateSystem(this.coordinateSystem, out reasonWhy))
                     {
                         ControlErrorProvider.SetError(fileEditControlClipGrid, reasonWhy);
                     }
@@ -388,20 +388,20 @@ namespace Ixritra.GX.GMS2D
         /// </summary>
         private void PopulateListBoxWithTestData()
         {
-            string ret = "";
+            string storedNames = "";
 
             if (extractMode == ExtractMode.Blocks)
             {
-                GeoEngine.Core.GXNet.CSYS.GtString(TranslateForm._n("GMS2D_GEOSTRING"), TranslateForm._n("BLOCKS_TEST"), ref ret);
+                GeoEngine.Core.GXNet.CSYS.GtString(TranslateForm._n("GMS2D_GEOSTRING"), TranslateForm._n("BLOCKS_TEST"), ref storedNames);
             }
             else
             {
-                GeoEngine.Core.GXNet.CSYS.GtString(TranslateForm._n("GMS2D_GEOSTRING"), TranslateForm._n("HORIZONS_TEST"), ref ret);
+                GeoEngine.Core.GXNet.CSYS.GtString(TranslateForm._n("GMS2D_GEOSTRING"), TranslateForm._n("HORIZONS_TEST"), ref storedNames);
             }
 
             // The stored value is '|'-separated like the models string. If no names are left, the
             // run fails instead of extracting nothing.
-            string[] tokens = ret.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] tokens = storedNames.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
             if (tokens.Length < 1)
             {
@@ -466,7 +466,7 @@ namespace Ixritra.GX.GMS2D
             labelControlMaxYvalue.Text = String.Empty;
         }
 
-        private bool IsValidCoordinateSytem(ICoordinateSystem cs, out string reasonWhy)
+        private bool IsValidCoordinateSystem(ICoordinateSystem cs, out string reasonWhy)
         {
             bool retVal = true;
             
