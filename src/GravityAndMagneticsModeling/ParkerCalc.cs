@@ -148,7 +148,7 @@ namespace Ixritra.GravityAndMagneticsModeling
                 Trace.WriteLine(String.Format(TranslateClass._n("---Parker layer {0} begin..."), iLayer));
                 #endregion
                 geoRefContaining = new GSGridInfo(ModelG3D.IndexGridFileName());
-                double xy_Units = -1e32;
+                double xy_Units = CSYS.rDUMMY;
                 string unitsString = string.Empty;
                 // xy_Units is the projection's length unit; multiplying by it turns grid spacing
                 // and model Z into meters, so 50 units at 1.0 becomes a cell size of 50 m.
