@@ -90,9 +90,7 @@ namespace Ixritra.GravityAndMagneticsModeling
         }
         private static CPG GetResponsePG()
         {
-            CPG retPG =
-                ModelG3D.RetrievePartialCalcPG();
-            return retPG;
+            return ModelG3D.RetrievePartialCalcPG();
         }
 
         public CPG CalculatePearsonMagneticsAtGzRef()
