@@ -241,11 +241,11 @@ namespace Ixritra.GravityAndMagneticsModeling
                 // stale values.
                 SyncDiskToMatchCurrentControls();
             }
-            catch (Exception error_message)
+            catch (Exception ex)
             {
-                if (error_message.Message.Length > 0)
+                if (ex.Message.Length > 0)
                 {
-                    MessageBox.Show(error_message.Message, this.Text,
+                    MessageBox.Show(ex.Message, this.Text,
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
