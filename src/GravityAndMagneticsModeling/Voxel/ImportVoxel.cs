@@ -86,7 +86,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
             {
                 // If the layer read from the project equals this value, validation fails with no
                 // message and the voxel is never opened.
-                if (this.modelLayer == -2147483647)
+                if (this.modelLayer == CSYS.iDUMMY)
                 {
                     bValidDialog = false;
                     return bValidDialog;
@@ -122,36 +122,36 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
             VoxelSanityChecker voxelSanityChecker = new VoxelSanityChecker(voxelFilePath, this.modelLayer);
 
             string errMsg = string.Empty;
-            int iTags = 1;
+            int iCheckNumber = 1;
 
             if (!voxelSanityChecker.isSameProjection)
             {
                 bValid = false;
-                errMsg = string.Format(_("{0}{1}. The voxel is not in the same projection as the model.{2}"), errMsg, iTags++, Environment.NewLine);
+                errMsg = string.Format(_("{0}{1}. The voxel is not in the same projection as the model.{2}"), errMsg, iCheckNumber++, Environment.NewLine);
             }
 
             if (!voxelSanityChecker.isSameOrigin)
             {
                 bValid = false;
-                errMsg = string.Format(_("{0}{1}. The voxel origin does not match the model origin.{2}"), errMsg, iTags++, Environment.NewLine);
+                errMsg = string.Format(_("{0}{1}. The voxel origin does not match the model origin.{2}"), errMsg, iCheckNumber++, Environment.NewLine);
             }
 
             if (!voxelSanityChecker.isSameDimensions)
             {
                 bValid = false;
-                errMsg = string.Format(_("{0}{1}. The voxel dimensions does not match the model dimensions.{2}"), errMsg, iTags++, Environment.NewLine);
+                errMsg = string.Format(_("{0}{1}. The voxel dimensions does not match the model dimensions.{2}"), errMsg, iCheckNumber++, Environment.NewLine);
             }
 
             if (!voxelSanityChecker.isSameRotation)
             {
                 bValid = false;
-                errMsg = string.Format(_("{0}{1}. The voxel rotation does not match the model rotation.{2}"), errMsg, iTags++, Environment.NewLine);
+                errMsg = string.Format(_("{0}{1}. The voxel rotation does not match the model rotation.{2}"), errMsg, iCheckNumber++, Environment.NewLine);
             }
 
             if (voxelSanityChecker.hasDummiesInLayer)
             {
                 bValid = false;
-                errMsg = string.Format(_("{0}{1}. The voxel has dummies in the layer.{2}"), errMsg, iTags++, Environment.NewLine);
+                errMsg = string.Format(_("{0}{1}. The voxel has dummies in the layer.{2}"), errMsg, iCheckNumber++, Environment.NewLine);
             }
 
             return errMsg;
@@ -168,7 +168,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
 
             // Written before the dialog runs so the value set by an earlier run does not carry
             // over if this run aborts or is cancelled.
-            CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), -2147483647);
+            CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), CSYS.iDUMMY);
 
             try
             {
@@ -216,7 +216,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
                     this.Execute();
 
                     // Set to 1 only after Execute, so an aborted run does not count as accepted.
-                    CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), (int)1);
+                    CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), 1);
                 }
                 catch (Exception e)
                 {
@@ -298,9 +298,9 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
             this.GetCurrentModelLayer();
 
             // Reset first, so the value is 1 only when this check passes.
-            CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), -2147483647);
-            string isValid = IsValidVoxel(relativePath, ref bValid);
-            isValid = string.Format(_("{0} {1}Please select a voxel that exactly matches the model specifications."), isValid, Environment.NewLine);
+            CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), CSYS.iDUMMY);
+            string mismatchMessage = IsValidVoxel(relativePath, ref bValid);
+            mismatchMessage = string.Format(_("{0} {1}Please select a voxel that exactly matches the model specifications."), mismatchMessage, Environment.NewLine);
 
             // The path is stored even when the voxel fails, so the project records the last file
             // chosen.
@@ -309,11 +309,11 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
             //Force recalculation of INI for OK button to know if enabled on main UI.
             if (bValid)
             {
-                CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), (int)1);
+                CSYS.SetInt(TranslateForm._n("GMS3D_IMPORT_VOXEL"), TranslateForm._n("USER_PRESSED_OK"), 1);
             }
             else
             {
-                MessageBox.Show(isValid, _("This voxel doesn’t match the model:"));
+                MessageBox.Show(mismatchMessage, _("This voxel doesn’t match the model:"));
             }                        
         }
 
@@ -325,8 +325,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
 
             if (string.IsNullOrEmpty(inputVoxel))
             {
-                string originExceedErrorMessage = string.Format(_("Voxel file name not found in project parameter block."));
-                MessageBox.Show(originExceedErrorMessage, _("GM-SYS 3D Model Check Failed"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string missingParameterMessage = string.Format(_("Voxel file name not found in project parameter block."));
+                MessageBox.Show(missingParameterMessage, _("GM-SYS 3D Model Check Failed"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -342,20 +342,20 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
                 // Nothing was changed at this point; the assignment only keeps modelLayer at its
                 // current value before returning.
                 this.modelLayer = iCurLayer;
-                string originExceedErrorMessage = string.Format(_("Layer number not found in project parameter block."));
-                MessageBox.Show(originExceedErrorMessage, _("GM-SYS 3D Model Check Failed"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                string missingParameterMessage = string.Format(_("Layer number not found in project parameter block."));
+                MessageBox.Show(missingParameterMessage, _("GM-SYS 3D Model Check Failed"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
             bool bValid = true;
-            string isValid = IsValidVoxel(inputVoxel, ref bValid);
+            string mismatchMessage = IsValidVoxel(inputVoxel, ref bValid);
             // Restored before any message is shown, so later validations use the dialog's own
             // layer again.
             this.modelLayer = iCurLayer;
             if (!bValid)
             {
-                isValid = string.Format(_("Modifications should be made to the voxel {0} due to {1} {2}"), inputVoxel, Environment.NewLine, isValid);
-                MessageBox.Show(isValid, _("Voxel does not match model"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                mismatchMessage = string.Format(_("Modifications should be made to the voxel {0} due to {1} {2}"), inputVoxel, Environment.NewLine, mismatchMessage);
+                MessageBox.Show(mismatchMessage, _("Voxel does not match model"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
