@@ -62,8 +62,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Voxel
                                 voxel.GetSimpleLocation(ref oXv, ref oYv, ref oZv, ref dXv, ref dYv, ref dZv);
 
                                 //Check for dummy geometry
-                                if (dXv == -1e+32 || dYv == -1e+32 ||
-                                    dZv == -1e+32)
+                                if (dXv == CSYS.rDUMMY || dYv == CSYS.rDUMMY ||
+                                    dZv == CSYS.rDUMMY)
                                 {
                                     // An early return keeps the flags from Clear: all the match
                                     // flags stay true and hasDummiesInLayer stays true.
