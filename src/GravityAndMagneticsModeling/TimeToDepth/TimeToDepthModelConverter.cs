@@ -169,7 +169,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
         {
             // Pre-padded to 1040 characters; the value is replaced inside the loop before it is
             // used.
-            string inGridName = new string(' ', 1040);; // blank string
+            string inGridName = new string(' ', 1040); // blank string
             int numLayers = ModelLayers;
 
             // convert following grids
@@ -194,7 +194,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
 
                 // Kept unprefixed so the next step, and the bottom after the loop, reopen this
                 // time grid.
-                prevInGridName = inGridName.ToString();
+                prevInGridName = inGridName;
                 addGridPrefix(ref inGridName);
 
                 CSYS.SetString(_n("NGA_E3GRID"), String.Format(_n("SURF_{0}"), j), inGridName);
@@ -259,9 +259,9 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
 
             // Get the min grid value (deepest point) rounded off upto 3 decimal points. Additional decimals can cause issue in D3 model
             // where they are ending up specifying a depth value less than the depth of the grid with max depth.
-            int SURF = 0, D3 = 0;
+            int iItems = 0, iDummies = 0;
             double Min = 0, Max = 0, Mean = 0, Sdev = 0;
-            CIMU.GridStatExt(String.Format(_n("{0}dmax.grd"), DepthGridPrefixes), 1, ref SURF, ref D3, ref Min, ref Max, ref Mean, ref Sdev);
+            CIMU.GridStatExt(String.Format(_n("{0}dmax.grd"), DepthGridPrefixes), 1, ref iItems, ref iDummies, ref Min, ref Max, ref Mean, ref Sdev);
             // One unit below the deepest bottom value, so ZBOTTOM lies beneath the whole dmax
             // grid.
             Min--;
@@ -288,7 +288,7 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
             get
             {
                 // Pre-padded to 1040 characters; the read value is compared whole, ignoring case.
-                string ModelTimeUnits = new string(' ', 1040);;
+                string ModelTimeUnits = new string(' ', 1040);
                 CSYS.GtString(_n("NGA_3MODEL"), _n("TIME_UNITS"), ref ModelTimeUnits);
 
                 if (String.Compare(ModelTimeUnits, _n("s (seconds)"), true) == 0)
@@ -304,11 +304,11 @@ namespace Ixritra.GravityAndMagneticsModeling.TimeToDepth
 
         public int Datum { get { return CSYS.iGetInt(_n("NGA_3MODEL"), _n("TIME_DATUM")); } }
 
-        private void UpdateDensityOfLayer(int Layer)
+        private void UpdateDensityOfLayer(int surfaceIndex)
         {
             // Density keys are 1-based while surface indices are 0-based, so surface 0 updates
             // DENSRC_1 and DEN_1.
-            int layer = Layer + 1;
+            int layer = surfaceIndex + 1;
             CSYS.SetString(_n("NGA_3MODEL"), String.Format(_n("DENSRC_{0}"), layer), _n("1"));
             CSYS.SetString(_n("NGA_3MODEL"), String.Format(_n("DEN_{0}"), layer), _n("0"));
         }
