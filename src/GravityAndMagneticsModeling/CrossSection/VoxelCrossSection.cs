@@ -27,7 +27,7 @@ namespace Ixritra.GravityAndMagneticsModeling.CrossSection
                 var voxCrossSectionIsInteractive = CSYS.iInteractive();
                 CSYS.SetInteractive(0);
 
-                for (int j = ModelG3D.NLayers(), i = 1; i <= j; i++)
+                for (int nLayers = ModelG3D.NLayers(), i = 1; i <= nLayers; i++)
                 {
                     if (ModelG3D.IsVoxLayer(i))
                     {
@@ -63,14 +63,14 @@ namespace Ixritra.GravityAndMagneticsModeling.CrossSection
                 // turn off interactive
                 CSYS.SetInteractive(0);
 
-                var packedDensityString = string.Empty;
-                if (ModelG3D.GetCurrentResponseType() == global::Ixritra.GravityAndMagneticsModeling.Model.ModelG3D.ResponseType.Magnetics)
+                var voxelFileName = string.Empty;
+                if (ModelG3D.GetCurrentResponseType() == ModelG3D.ResponseType.Magnetics)
                 {
-                    packedDensityString = ModelG3D.LayerSusceptibilityVoxelFileName(layer);
+                    voxelFileName = ModelG3D.LayerSusceptibilityVoxelFileName(layer);
                 }
                 else
                 {
-                    packedDensityString = ModelG3D.LayerDensityVoxelFileName(layer);
+                    voxelFileName = ModelG3D.LayerDensityVoxelFileName(layer);
                 }
 
                 // create a dummy grid
@@ -83,7 +83,7 @@ namespace Ixritra.GravityAndMagneticsModeling.CrossSection
                 CSYS.SetString(TranslateCGXNETCore._n("VOXLINESECTIONGRID"), TranslateCGXNETCore._n("INTERP"), TranslateCGXNETCore._n("L"));
                 CSYS.SetString(TranslateCGXNETCore._n("VOXLINESECTIONGRID"), TranslateCGXNETCore._n("LINES"), TranslateCGXNETCore._n("S"));
                 CSYS.SetString(TranslateCGXNETCore._n("VOXLINESECTIONGRID"), TranslateCGXNETCore._n("GRID"), voxelSectionGrid);
-                CSYS.SetString(TranslateCGXNETCore._n("VOXLINESECTIONGRID"), TranslateCGXNETCore._n("VOXEL"), packedDensityString);
+                CSYS.SetString(TranslateCGXNETCore._n("VOXLINESECTIONGRID"), TranslateCGXNETCore._n("VOXEL"), voxelFileName);
                 CSYS.SetString(TranslateCGXNETCore._n("VOXLINESECTIONGRID"), TranslateCGXNETCore._n("GROUP"), TranslateCGXNETCore._n(" "));
                 CSYS.SetString("VOXLINESECTIONGRID", "VIEW", "");
                 CSYS.iRunGX(TranslateCGXNETCore._n("geogxnet.dll(Ixritra.GX.VoxUtils.VoxelSection;Run)"));
