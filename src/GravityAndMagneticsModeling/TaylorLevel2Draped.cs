@@ -80,9 +80,9 @@ namespace Ixritra.GravityAndMagneticsModeling
 
         public override bool bValidateDialog(ref string strINIError, bool bUseErrorProvider)
         {
-            bool bDummy = true;
-            if (!base.bValidateDialog(ref strINIError, bUseErrorProvider)) { bDummy = false; }
-            return bDummy;
+            bool bValid = true;
+            if (!base.bValidateDialog(ref strINIError, bUseErrorProvider)) { bValid = false; }
+            return bValid;
         }
 
         [CGXAttribute("")]
