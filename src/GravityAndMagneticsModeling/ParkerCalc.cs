@@ -122,7 +122,7 @@ namespace Ixritra.GravityAndMagneticsModeling
         /// </summary>
         public CPG CalculateResponseOfLayer1() // Normal Parker Calculation - Taylor for Layer 1.
         {
-            Int32 iLayer = 0x1;
+            Int32 iLayer = 1;
             return CalculateResponseOfLayerOnItsSurface(iLayer);
         }
 
@@ -191,25 +191,25 @@ namespace Ixritra.GravityAndMagneticsModeling
                 ModelG3D.LogArrayRange(ref squareLayerTopo, _("Layer Surface "));
                 ModelG3D.LogArrayRange(ref squareDensity, _("Density distribution "));
                 
-                PaperII parkerInferenceCol = new PaperII();
+                PaperII parkerSeries = new PaperII();
 
                 String gridName = ModelG3D.IndexGridFileName();
 
-                parkerInferenceCol.geoRef = geoRefContaining;
-                parkerInferenceCol.geoRefSquare = geoRefInSquare;
+                parkerSeries.geoRef = geoRefContaining;
+                parkerSeries.geoRefSquare = geoRefInSquare;
 
                 /// The Taylor series parameters
-                parkerInferenceCol.iAnnularSize = Annulus;
-                parkerInferenceCol.dAccuracy    = Accuracy;
+                parkerSeries.iAnnularSize = Annulus;
+                parkerSeries.dAccuracy    = Accuracy;
 
-                parkerInferenceCol.dCellSize =
+                parkerSeries.dCellSize =
                     geoRefContaining.DX * xy_Units;
 
                 // A setting of 1 tells the solver the input grids are already expanded.
                 if ( 1 == PreExpanded )
-                    parkerInferenceCol.SurfaceExpFill.preExpanded = true;
+                    parkerSeries.SurfaceExpFill.preExpanded = true;
 
-                double[,] squareGravity = parkerInferenceCol.daaCalculateGravity(ref squareLayerTopo, ref squareDensity);
+                double[,] squareGravity = parkerSeries.daaCalculateGravity(ref squareLayerTopo, ref squareDensity);
                 ModelG3D.LogArrayRange(ref squareGravity, _("Layer Gravity "));
 
                 layerResponseSquare = PaperII.oPGArrayToCPG(ref squareGravity);

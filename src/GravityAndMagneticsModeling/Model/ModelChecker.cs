@@ -531,16 +531,16 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             sMessage = string.Format(_(" Ok {0}"), Environment.NewLine);
                             LogS(hLogWA);
                             break;
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 5:
-                        case 9:
-                        case 10:
+                        case BADDIMENSIONS:
+                        case BADCELLSIZE:
+                        case BADORIGIN:
+                        case BADKX:
+                        case BADPROJECTION:
+                        case BADUNITS:
                             //			{ case = kIMG_DIMENSIONS | kIMG_CELLSIZE | kIMG_ORIGIN | kIMG_ORIENTATION 
                             //			  : kIMG_PROJECTION | kIMG_UNITS }
                             //
-                            //			   NOTE: The above cases do not include kIMG_ROTATION which results in case 4: {0 - error!}
+                            //			   NOTE: The above cases do not include kIMG_ROTATION which results in case BADROTATION: {0 - error!}
 
                             sMessage = _("**WARNING! ** ");
                             LogS(hLogWA);
@@ -565,7 +565,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
                             if (iAnswer != 1)
                                 break;
 
-                            if (i == 5)
+                            if (i == BADKX)
                             { // kIMG_ORIENTATION
                                 CIMU.GridTrns(sGrd1, 0);
                                 sMessage = string.Format(_("{0} aligned with index grid: {1} {2} "), sGrd1, sIdx, Environment.NewLine);
@@ -597,7 +597,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
 
                             break;
-                        case 4:
+                        case BADROTATION:
                             //			{case = kIMG_ROTATION 
                             sMessage = _("**ERROR! ** ");
                             LogS(hLogWA);
@@ -607,7 +607,7 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
 
                             break;
-                        case 6:
+                        case BADDUMMIES:
                             //			{case = kIMG_DUMMIES
                             sMessage = _("**WARNING! ** ");
                             LogS(hLogWA);
@@ -618,8 +618,8 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
 
 
                             break;
-                        case 7:
-                        case 8:
+                        case BADNAME:
+                        case BADFILE:
                             //			{case = kIMG_NAME | kIMG_NOFILE
                             sMessage = _("**WARNING! ** GMS3Check: Program logic error. ");
                             LogS(hLogWA);
@@ -1029,34 +1029,34 @@ namespace Ixritra.GravityAndMagneticsModeling.Model
             sMessage = gridName;
             switch (errorNumber)
             {
-                case 1:
+                case BADDIMENSIONS:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid dimensions do not match model"), Environment.NewLine);
                     break;
-                case 2:
+                case BADCELLSIZE:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid cell size does not match model"), Environment.NewLine);
                     break;
-                case 3:
+                case BADORIGIN:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid origin does not match model"), Environment.NewLine);
                     break;
-                case 4:
+                case BADROTATION:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid rotation angle does not match model"), Environment.NewLine);
                     break;
-                case 5:
+                case BADKX:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid orientation (kx) does not match model"), Environment.NewLine);
                     break;
-                case 6:
+                case BADDUMMIES:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid contains dummies"), Environment.NewLine);
                     break;
-                case 7:
+                case BADNAME:
                     sMessage = string.Format(_("{0}{1}"), _("No grid name specified"), Environment.NewLine);
                     break;
-                case 8:
+                case BADFILE:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid does not exist"), Environment.NewLine);
                     break;
-                case 9:
+                case BADPROJECTION:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid projection does not match index grid"), Environment.NewLine);
                     break;
-                case 10:
+                case BADUNITS:
                     sMessage = string.Format(_("{0}{1}{2}"), sMessage, _(": Grid horizontal units do not match index grid"), Environment.NewLine);
                     break;
             }
