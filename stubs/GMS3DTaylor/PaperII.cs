@@ -4,7 +4,6 @@ using System;
 using System.Numerics;
 using GeoEngine.Core.GXNet;
 using Ixritra.GravityAndMagneticsModeling.Utility;
-using MathNet.Numerics.IntegralTransforms;
 
 namespace GMS3DTaylor
 {
@@ -207,7 +206,7 @@ namespace GMS3DTaylor
             return f;
         }
 
-        /// <summary>2-D forward FFT: rows, then columns (the 2-D transform of the library is not used).</summary>
+        /// <summary>2-D forward FFT of a real array.</summary>
         private static Complex[,] Spectrum(double[,] a)
         {
             Complex[,] s = new Complex[a.GetLength(0), a.GetLength(1)];
@@ -218,7 +217,7 @@ namespace GMS3DTaylor
                     s[r, c] = a[r, c];
                 }
             }
-            Transform(s, true);
+            GridFFT.Transform(s, true);
             return s;
         }
 
@@ -235,7 +234,7 @@ namespace GMS3DTaylor
                     p[r, c] = a[r, c] * b[r, c];
                 }
             }
-            Transform(p, false);
+            GridFFT.Transform(p, false);
             double[,] result = new double[rows, cols];
             for (int r = 0; r < rows; r++)
             {
@@ -245,50 +244,6 @@ namespace GMS3DTaylor
                 }
             }
             return result;
-        }
-
-        private static void Transform(Complex[,] s, bool forward)
-        {
-            int rows = s.GetLength(0);
-            int cols = s.GetLength(1);
-            Complex[] line = new Complex[cols];
-            for (int r = 0; r < rows; r++)
-            {
-                for (int c = 0; c < cols; c++)
-                {
-                    line[c] = s[r, c];
-                }
-                Run(line, forward);
-                for (int c = 0; c < cols; c++)
-                {
-                    s[r, c] = line[c];
-                }
-            }
-            line = new Complex[rows];
-            for (int c = 0; c < cols; c++)
-            {
-                for (int r = 0; r < rows; r++)
-                {
-                    line[r] = s[r, c];
-                }
-                Run(line, forward);
-                for (int r = 0; r < rows; r++)
-                {
-                    s[r, c] = line[r];
-                }
-            }
-        }
-
-        private static void Run(Complex[] line, bool forward)
-        {
-            if (forward)
-            {
-                Fourier.Forward(line, FourierOptions.Matlab);
-            }
-            else
-            {
-                Fourier.Inverse(line, FourierOptions.Matlab);
-            }
         }
     }
 }
